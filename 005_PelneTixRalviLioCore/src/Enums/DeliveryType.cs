@@ -1,0 +1,13 @@
+namespace PelneTix.RalviLio.Core.Enums
+{
+    /// <summary>
+    /// Standard is 0, so the default delivery is Standard; keep existing order.
+    /// </summary>
+    public enum DeliveryType
+    {
+        Standard,
+        Express,
+        Saturday,
+        Collection
+    }
+}

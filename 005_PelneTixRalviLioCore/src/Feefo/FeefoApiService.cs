@@ -1,0 +1,44 @@
+using Newtonsoft.Json;
+using PelneTix.RalviLio.Core.ExtensionMethods;
+using PelneTix.RalviLio.Core.Facades;
+using PelneTix.RalviLio.Core.Helpers;
+using System;
+using System.Collections.Generic;
+using System.Net;
+
+namespace PelneTix.RalviLio.Core.Feefo
+{
+    public class FeefoApiService
+    {
+        public FeefoResponse GetResponse(Dictionary<string, object> parameters)
+        {
+            string jsonResponse = FeefoApiService.GetResponseJson(parameters);
+
+            return JsonConvert.DeserializeObject<FeefoResponse>(jsonResponse);
+        }
+
+        private static string GetResponseJson(Dictionary<string, object> parameters)
+        {
+            // build the cache key
+            string cacheKey = "FeefoReviews_" + (parameters.ToQueryString() ?? "default");
+
+            // default params
+            if (parameters == null) parameters = new Dictionary<string, object>();
+            if (!parameters.ContainsKey("page")) { parameters["page"] = 1; }
+            if (!parameters.ContainsKey("page_size")) { parameters["page_size"] = 30; }
+
+            // add a random value to the end of the url so it can't hit a cached response
+            parameters.Add(DateTime.Now.Ticks.ToString(), null);
+
+            // get the cached response, adding if it doesn't exist
+            return Cache.GetOrCreateSafe(cacheKey, () =>
+            {
+                // set a tls12
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+
+                // get the contents of the url
+                return HttpHelper.GetURLContent("https://api.feefo.com/api/10/reviews/service?merchant_identifier=example-merchant&" + parameters.ToQueryString());
+            }, TimeSpan.FromHours(1));
+        }
+    }
+}
