@@ -8,14 +8,13 @@ using IDataAccess.Models;
 using PdfToImage;
 using Squirrel;
 using PelneTix.RalviLio.Core;
-using PelneTix.RalviLio.Core.Associations;
 using PelneTix.RalviLio.Core.Courier.Exceptions;
 using PelneTix.RalviLio.Core.Enums;
-using PelneTix.RalviLio.Core.Experience;
 using PelneTix.RalviLio.Core.Facades;
 using PelneTix.RalviLio.Core.Models;
 using FenbeTec.Classes;
 using FenbeTec.Facades;
+using Config = FenbeTec.Facades.Config;
 using FenbeTec.Services;
 
 namespace FenbeTec
@@ -28,7 +27,6 @@ namespace FenbeTec
         PDFConvert converter = new PDFConvert();
         public bool stopRequested { get; set; }
 
-        private HtmlToPdf htmlToPdf;
         private System.Drawing.Image imageToPrint { get; set; }
 
         private bool IncludeBatchDetails { get; set; }
@@ -47,7 +45,6 @@ namespace FenbeTec
         public Print()
         {
             PrintHelper.checkPrinterOn();
-            htmlToPdf = new HtmlToPdf();
             _postageOrdering = new PostageOrderingService();
         }
 
@@ -99,7 +96,7 @@ namespace FenbeTec
                     throw new Exception("Error Creating picking sheet Job", ex);
                 }
             }
-            if (printLabels)
+            if (printLabels && !Config.DoNotPrintLabelSheet)
             {
                 // Label sheets needed for the order: two label slots per label, fifteen slots per
                 // sheet, rounded up. For example 8 labels give 16 slots, so 2 sheets; 7 labels
@@ -117,7 +114,9 @@ namespace FenbeTec
                     {
                         try
                         {
-                            byte[] sheet = _postageOrdering.GetLabelSheet(order.Id , order.getLabels(r).ToList());
+                            // The sheet's slots go to the service in pairs: a name slot and the message after it.
+                            var labels = order.getLabels(r);
+                            byte[] sheet = _postageOrdering.GetLabelSheet(order.Id , Enumerable.Range(0, (labels.Length + 1) / 2).Select(i => (labels[2 * i], 2 * i + 1 < labels.Length ? labels[2 * i + 1] : "")).ToList());
 
                             list.Add(new PrintJob()
                             {

@@ -225,7 +225,7 @@ namespace FenbeTec
         public static void RefreshProcessingTab()
         {
             // set id
-            Main.instance.latestCountId = Guid.Empty;
+            Main.instance.latestCountId = Guid.NewGuid();
             Guid countId = Main.instance.latestCountId;
 
             Main.instance.startCountLoader();

@@ -185,7 +185,7 @@ namespace FenbeTec
             else
             {
                 ScanHelper.MakeErrorSound();
-                System.Windows.MessageBox.Show("Sorry this orderid is not valid");
+                System.Windows.Forms.MessageBox.Show("Sorry this orderid is not valid");
             }
         }
 
@@ -218,7 +218,7 @@ namespace FenbeTec
             isOlderBatch = false;
             if (isProcessing)
             {
-                System.Windows.MessageBox.Show("Batch still processing please wait it fininishes");
+                System.Windows.Forms.MessageBox.Show("Batch still processing please wait it fininishes");
                 return;
             }
 

@@ -1,5 +1,4 @@
 using Microsoft.Extensions.DependencyInjection;
-using PelneTix.RalviLio.Core.Facebook;
 using PelneTix.RalviLio.Core.Feefo;
 using PelneTix.RalviLio.Core.Interfaces;
 using PelneTix.RalviLio.Core.Net;

@@ -19,6 +19,9 @@ namespace EmbeddedDataAccess.Models
             Sector = item.Sector;
             SectorNumber = item.SectorNumber;
             Price = item.Price;
+            Weight = item.Weight;
+            CountryOfOrigin = item.CountryOfOrigin;
+            DescriptionOfGoods = item.DescriptionOfGoods;
         }
 
         public string Name { get; set; }
@@ -33,5 +36,8 @@ namespace EmbeddedDataAccess.Models
         public string Sector { get; set; }
         public int SectorNumber { get; set; }
         public decimal Price { get; set; }
+        public decimal Weight { get; set; }
+        public string CountryOfOrigin { get; set; }
+        public string DescriptionOfGoods { get; set; }
     }
 }

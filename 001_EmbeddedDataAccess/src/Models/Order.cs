@@ -36,6 +36,12 @@ namespace EmbeddedDataAccess.Models
             DeliveryType = (DeliveryType)Enum.Parse(typeof(DeliveryType), order.DeliveryType);
             PotentialFraud = order.PotentialFraud;
             CustomerAddressLabelOverride = order.CustomerAddressLabelOverride;
+            GiftCardUsed = order.GiftCardUsed;
+            IsJiffy = order.IsJiffy;
+            IsDelay = order.IsDelay;
+            DelayDate = order.DelayDate;
+            // A shipping method the enum does not know is taken as none given.
+            PostageType = Enum.TryParse(order.ShippingMethod, out PostageType method) ? method : (PostageType?)null;
 
             // An order with zero items also counts as a single-item order.
             IsSingleItemOrder = Items.Count < 2;
@@ -80,6 +86,12 @@ namespace EmbeddedDataAccess.Models
         public bool PotentialFraud { get; set; }
 
         public string CustomerAddressLabelOverride { get; set; }
+
+        public bool GiftCardUsed { get; set; }
+        public bool IsJiffy { get; set; }
+        public bool IsDelay { get; set; }
+        public DateTime? DelayDate { get; set; }
+        public PostageType? PostageType { get; set; }
 
         [BsonIgnore]
         public bool HasWarning

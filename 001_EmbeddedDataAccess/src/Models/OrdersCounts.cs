@@ -16,9 +16,8 @@ namespace EmbeddedDataAccess.Models
         public OrdersCounts(IOrdersCountsApi counts)
         {
             Error = counts.Error;
-            Printed = counts.Printed;
-            Downladable = counts.Downladable;
-            PendingDownladable = counts.PendingDownladable;
+            Downladable = counts.Selected;
+            PendingDownladable = counts.Pending;
         }
 
         public int Error { get; set; }

@@ -23,6 +23,7 @@ namespace EmbeddedDataAccess.Models
                 Carrier = parcel.Carrier;
                 Reference = parcel.Reference;
                 ParcelReference = parcel.ParcelReference;
+                ShippingType = parcel.ShippingType;
             }
         }
 

@@ -16,6 +16,8 @@ namespace EmbeddedDataAccess.Models
         public decimal ForceExpressedWeight { get; set; }
         public decimal BoxAndPackagingWeight { get; set; }
         public DateTime LastOrdersSync { get; set; }
+        public string StdShipOverride { get; set; }
+        public bool UseRmV3 { get; set; }
 
         public bool UseLogging { get; set; }
         public bool ManualLabels { get; set; }

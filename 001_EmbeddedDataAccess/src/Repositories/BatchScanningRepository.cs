@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IDataAccess.Enums;
 using IDataAccess.Models;
-using IDataAccess.Repositories;
 using LiteDB;
 using PelneTix.RalviLio.Core.Enums;
 

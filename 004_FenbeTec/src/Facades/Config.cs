@@ -1,4 +1,3 @@
-using PelneTix.RalviLio.Core.Guards;
 using System;
 
 namespace FenbeTec.Facades

@@ -7,6 +7,7 @@ using PelneTix.RalviLio.Core.Facades;
 using RalviLio.PostageOrderingApiClient;
 using RalviLio.PostageOrderingApiClient.Api;
 using RalviLio.PostageOrderingApiClient.Model;
+using PelneTix.RalviLio.Core.Courier;
 using FenbeTec.Classes;
 using FenbeTec.Models;
 

@@ -8,6 +8,9 @@ namespace PelneTix.RalviLio.Core.Courier
         RoyalMail,
         DPD,
         Collection,
-        RoyalMailV4
+        RoyalMailV4,
+        IMS,
+        RM_INT,
+        RM_INTTRK48
     }
 }

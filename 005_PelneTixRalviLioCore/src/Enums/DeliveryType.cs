@@ -8,6 +8,9 @@ namespace PelneTix.RalviLio.Core.Enums
         Standard,
         Express,
         Saturday,
-        Collection
+        Collection,
+        CLICK_AND_COLLECT,
+        COURIER,
+        DPD_ONLY
     }
 }

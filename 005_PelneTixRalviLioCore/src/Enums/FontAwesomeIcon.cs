@@ -28,6 +28,13 @@ namespace PelneTix.RalviLio.Core.Enums
 
         public string Category { get; set; }
     }
+    /// <summary>
+    /// Icons that pages show; each member names its icon with IconId. None are used yet.
+    /// </summary>
+    public enum FontAwesomeIcon
+    {
+    }
+
     public static class FontAwesomeIconExtensions
     {
         //cache the names so we can then render these very quickly

@@ -293,7 +293,7 @@ namespace PelneTix.RalviLio.Core.ExtensionMethods
             return postcode;
         }
 
-		public static (int, int)? ParseRange(this string input, int minValue)
+		public static (int, int)? ParseRange(this string input, int minValue = 1)
 		{
 			if (string.IsNullOrWhiteSpace(input))
 				return null;

@@ -12,7 +12,7 @@ namespace PelneTix.RalviLio.Core.Facades
 	public static class App
 	{
 		private static IDependencyResolver _resolver = null;
-		private static ServiceProvider _serviceProvider = null;
+		private static Microsoft.Extensions.DependencyInjection.ServiceProvider _serviceProvider = null;
 		private static ServiceCollection _services = null;
 
 		private static Dictionary<Type, IAppServiceProvider> _serviceProviders = new Dictionary<Type, IAppServiceProvider>();

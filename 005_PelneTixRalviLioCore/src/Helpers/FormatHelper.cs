@@ -1,4 +1,3 @@
-using OpenNLP.Tools.NameFind;
 using PelneTix.RalviLio.Core.Enums;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json;
 using PelneTix.RalviLio.Core.Enums;
 using PelneTix.RalviLio.Core.Facades;
-using PelneTix.RalviLio.Core.Settings.Facades;
 
 namespace PelneTix.RalviLio.Core.Settings
 {

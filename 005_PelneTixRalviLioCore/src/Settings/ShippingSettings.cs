@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using PelneTix.RalviLio.Core.Enums;
 using PelneTix.RalviLio.Core.Models;
+using Address = PelneTix.RalviLio.Core.Interfaces.IAddress;
 
 namespace PelneTix.RalviLio.Core.Settings
 {
@@ -26,8 +27,8 @@ namespace PelneTix.RalviLio.Core.Settings
 		public ValidationRule[] AddressValidationRules
 		{
 			// Stored rules replace the defaults completely rather than adding to them.
-			get => Object<ValidationRule[]>() ?? DefaultAddressValidationRules;
-			set => SetObject(value);
+			get => Object<ValidationRule[]>(nameof(AddressValidationRules)) ?? DefaultAddressValidationRules;
+			set => SetObject(nameof(AddressValidationRules), value);
 		}
 
 		/// <summary>

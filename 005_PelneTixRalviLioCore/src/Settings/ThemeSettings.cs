@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PelneTix.RalviLio.Core.Enums;
 using PelneTix.RalviLio.Core.Facades;
-using PelneTix.RalviLio.Core.Storefront.Models;
 
 namespace PelneTix.RalviLio.Core.Settings
 {

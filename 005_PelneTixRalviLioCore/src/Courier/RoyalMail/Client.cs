@@ -65,7 +65,7 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
         {
             var requestData = new ShipmentRequest(req);
             var client = GetClient("shipments");
-            var request = GetCommonRequest(Method.POST);
+            var request = GetCommonRequest(RestSharp.Method.POST);
             // Null properties are left out of the JSON, so unset service options are not sent at
             // all.
             request.AddParameter(
@@ -84,7 +84,7 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
         string RequestLabelHTML(string shipmentId)
         {
             var client = GetClient("shipments/" + shipmentId + "/printLabel");
-            var request = GetCommonRequest(Method.PUT);
+            var request = GetCommonRequest(RestSharp.Method.PUT);
             request.AddParameter("application/json", "{}", ParameterType.RequestBody);
             var response = client.Execute<LabelResponse>(request);
             checkErrors(response);
@@ -92,7 +92,7 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
             return "<img id=\"rm-label-image\" src=\"" + response.Data.LabelImage + "\" />";
         }
 
-        RestRequest GetCommonRequest(Method method)
+        RestRequest GetCommonRequest(RestSharp.Method method)
         {
             var request = new RestRequest(method);
             request.AddHeader("Accept", "application/json");
@@ -164,7 +164,7 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
         public string RequestToken()
         {
             var client = GetClient("token");
-            var request = new RestRequest(Method.POST);
+            var request = new RestRequest(RestSharp.Method.POST);
             request.AddHeader("Accept", "application/json");
             request.AddHeader("x-rmg-security-password", _settings.ProShippingPassword);
             request.AddHeader("x-rmg-security-username", _settings.ProShippingUsername);
@@ -181,21 +181,21 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
         public static string GetServiceCode(string method)
         {
             // Parsing ignores case; an unknown name throws ArgumentException before the switch.
-            Enums.Method enumMethod = (Enums.Method)Enum.Parse(typeof(Enums.Method), method, true);
+            Method enumMethod = (Method)Enum.Parse(typeof(Method), method, true);
 
             switch (enumMethod)
             {
-                case Enums.Method.Tracked24:
+                case Method.Tracked24:
                     return "TPNN";
-                case Enums.Method.Tracked48:
+                case Method.Tracked48:
                     return "TPSN";
-                case Enums.Method.SpecialDelivery1PM:
+                case Method.SpecialDelivery1PM:
                     return "SD1";
                 // Shares its code with the 1PM service; Saturday is set as a service option in
                 // ShipmentRequest.
-                case Enums.Method.SpecialDeliverySaturday:
+                case Method.SpecialDeliverySaturday:
                     return "SD1";
-                case Enums.Method.BFPO:
+                case Method.BFPO:
                     return "BF2";
                 default:
                     throw new NotImplementedException("RoyalMail method not implemented");

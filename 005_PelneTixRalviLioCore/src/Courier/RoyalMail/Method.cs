@@ -9,6 +9,10 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
         Tracked48,
         SpecialDelivery1PM,
         SpecialDeliverySaturday,
-        BFPO
+        BFPO,
+        FIRST,
+        EXPRESS,
+        EXPRESSAM,
+        NEXT
     }
 }

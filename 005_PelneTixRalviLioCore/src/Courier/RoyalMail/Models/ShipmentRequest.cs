@@ -1,6 +1,7 @@
 using PelneTix.RalviLio.Core.Courier.RoyalMail.Enums;
 using PelneTix.RalviLio.Core.ExtensionMethods;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace PelneTix.RalviLio.Core.Courier.RoyalMail.Models
@@ -16,6 +17,36 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail.Models
         public bool? SaturdayGuaranteed { get; set; }
 
         public string TrackingNotifications { get; set; }
+    }
+
+    public class ShipmentRequestDestination
+    {
+        public string ContactName { get; set; }
+        public string AddressLine1 { get; set; }
+        public string AddressLine2 { get; set; }
+        public string AddressLine3 { get; set; }
+        public string Town { get; set; }
+        public string County { get; set; }
+        public string CountryCode { get; set; }
+        public string Postcode { get; set; }
+        public string PhoneNumber { get; set; }
+        public string EmailAddress { get; set; }
+    }
+
+    public class ShipmentRequestShipmentInformation
+    {
+        public string ShipmentDate { get; set; }
+        public string ServiceCode { get; set; }
+        public ShipmenRequestServiceOptions ServiceOptions { get; set; }
+        public int TotalPackages { get; set; }
+        public decimal TotalWeight { get; set; }
+        public string WeightUnitOfMeasure { get; set; }
+        public string Product { get; set; }
+        public string DescriptionOfGoods { get; set; }
+        public string ReasonForExport { get; set; }
+        public string Value { get; set; }
+        public string Currency { get; set; }
+        public List<ShipmenRequestShipmentItem> Items { get; set; }
     }
 
     public class ShipmenRequestShipmentItem
@@ -93,7 +124,7 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail.Models
             }
 
             // Parsed again here, throwing for unknown names as GetServiceCode does.
-            Enums.Method enumMethod = (Enums.Method)Enum.Parse(typeof(Enums.Method), request.Method, true);
+            Method enumMethod = (Method)Enum.Parse(typeof(Method), request.Method, true);
 
             string safePlace = "";
             if (request.Settings.TryGetValue("SafePlace", out var safePlaceValue))
@@ -107,14 +138,14 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail.Models
 
             // Safe place applies only to Tracked24 and Tracked48, and Saturday only when the
             // safe-place branch did not match.
-            if ((enumMethod == Enums.Method.Tracked48 || enumMethod == Enums.Method.Tracked24) && !string.IsNullOrEmpty(safePlace))
+            if ((enumMethod == Method.Tracked48 || enumMethod == Method.Tracked24) && !string.IsNullOrEmpty(safePlace))
             {
                 this.ShipmentInformation.ServiceOptions = new ShipmenRequestServiceOptions
                 {
                     Safeplace = safePlace
                 };
             }
-            else if (enumMethod == Enums.Method.SpecialDeliverySaturday && CourierHelper.ShowSaturdayDelivery(new TimeSpan(0, 15, 0)))
+            else if (enumMethod == Method.SpecialDeliverySaturday && CourierHelper.ShowSaturdayDelivery(new TimeSpan(0, 15, 0)))
             {
                 this.ShipmentInformation.ServiceOptions = new ShipmenRequestServiceOptions
                 {

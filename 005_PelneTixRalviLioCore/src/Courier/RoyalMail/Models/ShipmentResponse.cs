@@ -8,6 +8,11 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail.Models
         public string Cause { get; set; }
         public string ErrorCode { get; set; }
     }
+    public class ShipmentResponsePackage
+    {
+        public string UniqueId { get; set; }
+        public string TrackingNumber { get; set; }
+    }
     /// <summary>
     /// Body returned for a shipment booking; errors and packages are read by CourierData.
     /// </summary>

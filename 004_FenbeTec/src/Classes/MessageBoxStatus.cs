@@ -1,0 +1,12 @@
+namespace FenbeTec.Classes
+{
+    /// <summary>
+    /// How a dialog of the main window presents its message.
+    /// </summary>
+    public enum MessageBoxStatus
+    {
+        Success,
+        Warning,
+        Error
+    }
+}
