@@ -763,6 +763,7 @@ namespace FenbeTec
             // lblNotification
             // 
             this.lblNotification.AutoSize = true;
+            this.lblNotification.UseMnemonic = false;
             this.lblNotification.Location = new System.Drawing.Point(160, 412);
             this.lblNotification.Name = "lblNotification";
             this.lblNotification.TabIndex = 26;

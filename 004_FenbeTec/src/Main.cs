@@ -73,6 +73,7 @@ namespace FenbeTec
             settingRepo = new SettingsRepository(dbPath, Properties.Settings.Default.UserToken);
 
             comboBoxStdShipOverride.Items.AddRange(new object[] { "Not Set", "Royal Mail Tracked 24", "Royal Mail Tracked 48" });
+            printersChoice.Items.Add("");
             foreach (string printer in PrinterSettings.InstalledPrinters)
             {
                 printersChoice.Items.Add(printer);
@@ -89,6 +90,8 @@ namespace FenbeTec
             Helpers.User.CheckUserToken();
 
             syncService = new SyncingOrderService();
+            completedScanList.DataSourceChanged += (s, a) => SoundOnAdd(completedScanList, ScanHelper.MakeSuccessSound);
+            errorScanList.DataSourceChanged += (s, a) => SoundOnAdd(errorScanList, ScanHelper.MakeErrorSound);
             scanHandler = new Scanner();
             Repository.cleanupOldFiles();
             Repository.cleanupDb();
@@ -347,28 +350,135 @@ namespace FenbeTec
 
         private void dgvUnprocessed_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            GridButtonClick(dgvUnprocessed, e, Tab.Unproc);
         }
 
         private void dgvWarnings_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            GridButtonClick(dgvWarnings, e, Tab.Warning);
+        }
+
+        /// <summary>
+        /// The row buttons that Repository.setup...GridView adds: edit parcel data, reset to
+        /// pending, reprint and view error; the lists are listed again after each.
+        /// </summary>
+        private void GridButtonClick(DataGridView grid, DataGridViewCellEventArgs e, Tab tab)
+        {
+            if (e.RowIndex < 0 || !(grid.Columns[e.ColumnIndex] is DataGridViewButtonColumn))
+            {
+                return;
+            }
+            var row = (ParcelWrapperForTable)grid.Rows[e.RowIndex].DataBoundItem;
+            try
+            {
+                switch (grid.Columns[e.ColumnIndex].Name)
+                {
+                    case "btnEditParcel":
+                        new EditParcel(row.ID, row.address).ShowDialog(this);
+                        break;
+                    case "btnResetPending":
+                        OrderHelper.setOrderStatusTo(PelneTix.RalviLio.Core.Enums.OrderStatus.Unprocessed, row.ID, false);
+                        break;
+                    case "btnReprint":
+                        new Print().ReprintOrder(row.ID, tab);
+                        break;
+                    case "btnParcelError":
+                        MessageBox.Show(this, row.parcel?.ErrorMessage ?? "", "Order " + row.ID + " error");
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Order " + row.ID + " could not be changed", ex);
+                ShowDialog("Order " + row.ID, MessageBoxStatus.Error, ex.Message);
+            }
+            Repository.RefreshUnprocessedTab();
+            Repository.RefreshWarningGrid();
         }
 
         #region Scanning
 
+        /// <summary>
+        /// Starts or stops listening; from a batch review it starts a new batch and listens.
+        /// </summary>
         private void btnListen_Click(object sender, EventArgs e)
         {
+            if (scanHandler.isOlderBatch)
+            {
+                scanHandler.resetBatch();
+                scanHandler.scanningMode = true;
+            }
+            else
+            {
+                scanHandler.scanningMode = !scanHandler.scanningMode;
+            }
+            scanHandler.barcodeInput = "";
+            scanHandler.BarcodeScanInputInitialised = scanHandler.scanningMode;
+            Repository.refreshScanningTab();
+        }
+
+        /// <summary>
+        /// Plays the sound when an item is added to the list.
+        /// </summary>
+        private static void SoundOnAdd(ListBox list, Action sound)
+        {
+            if (list.DataSource is IBindingList items)
+            {
+                items.ListChanged += (s, a) =>
+                {
+                    if (a.ListChangedType == ListChangedType.ItemAdded)
+                    {
+                        sound();
+                    }
+                };
+            }
         }
 
         private void btnResetBatch_Click(object sender, EventArgs e)
         {
+            scanHandler.resetBatch();
+            Repository.refreshScanningTab();
         }
 
+        /// <summary>
+        /// Lists the stored batches; the chosen one is loaded for review.
+        /// </summary>
         private void btnBatchList_Click(object sender, EventArgs e)
         {
+            var batchList = new BatchList { Owner = this };
+            Enabled = false;
+            batchList.ShowDialog(this);
+            if (batchList.selectedInt != 0)
+            {
+                scanHandler.loadOlderBatch(batchList.selectedInt);
+            }
+            Repository.refreshScanningTab();
         }
 
+        /// <summary>
+        /// While listening, the scanner's keystrokes (digits, then Enter) make one scan.
+        /// </summary>
         private void Main_KeyPress(object sender, KeyPressEventArgs e)
         {
+            if (scanHandler == null || !scanHandler.scanningMode || mainTabs.SelectedTab != tabScanning)
+            {
+                return;
+            }
+            e.Handled = true;
+            if (e.KeyChar == (char)Keys.Return)
+            {
+                var scan = scanHandler.barcodeInput;
+                scanHandler.barcodeInput = "";
+                if (!string.IsNullOrEmpty(scan))
+                {
+                    ScanHelper.MakeClickSound();
+                    scanHandler.ProcessScan(scan);
+                }
+            }
+            else if (!char.IsControl(e.KeyChar))
+            {
+                scanHandler.barcodeInput += e.KeyChar;
+            }
         }
 
         public void editBtnListen(string text)

@@ -40,6 +40,7 @@ namespace StandIn
         public int Status = 200;
         public string ContentType = "application/json";
         public byte[] Body = new byte[0];
+        public NameValueCollection Headers = new NameValueCollection();
 
         public static Response Json(object value, int status = 200)
         {
@@ -176,6 +177,7 @@ namespace StandIn
             {
                 context.Response.StatusCode = response.Status;
                 context.Response.ContentType = response.ContentType;
+                context.Response.Headers.Add(response.Headers);
                 context.Response.ContentLength64 = response.Body.Length;
                 context.Response.OutputStream.Write(response.Body, 0, response.Body.Length);
                 context.Response.Close();

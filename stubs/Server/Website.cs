@@ -17,6 +17,12 @@ namespace StandIn
     {
         private const string REQUEST_ID_HEADER = "X-Request-Id";
 
+        private Response WithRequestId(Response response)
+        {
+            response.Headers[REQUEST_ID_HEADER] = LastRequestId.ToString();
+            return response;
+        }
+
         /// <summary>
         /// Statuses of orders waiting to be printed, the ones a print run may lock.
         /// </summary>
@@ -168,7 +174,7 @@ namespace StandIn
                     {
                         Lock(o, name);
                     }
-                    return Response.Json(new JArray(locked.Select(o => o["Id"])));
+                    return WithRequestId(Response.Json(new JArray(locked.Select(o => o["Id"]))));
                 case "GET order/locked/{id}":
                     var status = request.Query["status"];
                     if (!string.IsNullOrWhiteSpace(status) && StatusName(status) != (string)order["Status"])
@@ -177,7 +183,7 @@ namespace StandIn
                     }
                     LastRequestId++;
                     Lock(order, name);
-                    return Response.Json(Public(order));
+                    return WithRequestId(Response.Json(Public(order)));
                 case "POST order/status/{id}":
                     var newStatus = StatusName((string)request.Json["Status"]);
                     if (newStatus == null)

@@ -52,7 +52,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 		public static List<( DateTime StartDate, DateTime EndDate )> SplitByWeek(DateTime startDate, DateTime endDate)
 		{
 			var result = new List<(DateTime StartDate, DateTime EndDate)>();
-			var currentDate = startDate;
+			var currentDate = startDate.DayOfWeek == DayOfWeek.Monday ? startDate.AddDays(-1) : startDate;
 
 			// Check if we need to split out the first few days
 			if (startDate.DayOfWeek != DayOfWeek.Monday)

@@ -49,9 +49,8 @@ namespace PelneTix.RalviLio.Core.Services
 			}
 
 			_cache.Set(CacheKeyPrefix + key, value, options);
-			// The companion timestamp shares the same options, so it expires with the value;
-			// lastModifiedOverride is never applied.
-			_cache.Set(CacheKeyPrefix + key + LastModifiedSuffix, DateTime.Now, options);
+			// The companion timestamp shares the same options, so it expires with the value.
+			_cache.Set(CacheKeyPrefix + key + LastModifiedSuffix, lastModifiedOverride ?? DateTime.Now, options);
 
 			return value;
 		}

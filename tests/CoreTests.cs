@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.SessionState;
+using Microsoft.Extensions.DependencyInjection;
+using PelneTix.RalviLio.Core.DependencyInjection;
+using PelneTix.RalviLio.Core.Enums;
+using PelneTix.RalviLio.Core.Exceptions;
+using PelneTix.RalviLio.Core.ExtensionMethods;
+using PelneTix.RalviLio.Core.Facades;
+using PelneTix.RalviLio.Core.Helpers;
+using PelneTix.RalviLio.Core.Interfaces;
+using PelneTix.RalviLio.Core.Models;
+using PelneTix.RalviLio.Core.Security;
+using PelneTix.RalviLio.Core.Services;
+using Xunit;
+
+// App, Log, Cache and Settings are process-wide statics: tests that configure them must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// What the core's tests share: services configured once, a logger that records, a request to run inside.
+    /// </summary>
+    public static class CoreSetup
+    {
+        static CoreSetup()
+        {
+            App.ConfigureServices();
+            // Mono's System.Web reads its configuration through the application's virtual path, which a host sets.
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        }
+
+        public static void Ready() { }
+
+        /// <summary>
+        /// Resolves from the given services only, and rebuilds Log so it picks its logger again.
+        /// </summary>
+        public static void UseServices(IServiceCollection services)
+        {
+            App.SetResolver(new DependencyResolver(services.BuildServiceProvider()));
+            typeof(Log).TypeInitializer.Invoke(null, null);
+        }
+
+        /// <summary>
+        /// Back to the core's own services and a Log that chooses again.
+        /// </summary>
+        public static void Restore()
+        {
+            App.ConfigureServices();
+            typeof(Log).TypeInitializer.Invoke(null, null);
+        }
+
+        public static HttpContext Request(string url)
+        {
+            var context = new HttpContext(new HttpRequest("", url, ""), new HttpResponse(new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 30, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            return HttpContext.Current = context;
+        }
+    }
+
+    public class RecordingLogger : ILogger
+    {
+        public readonly List<(string Message, object Data, LogLevel? Level)> Entries = new List<(string, object, LogLevel?)>();
+
+        public void Exception(Exception e, object data = null, LogLevel? level = null, string customMessage = "") => Entries.Add((customMessage + e.Message, data, level));
+
+        public void Message(string message, object data = null, LogLevel? level = null) => Entries.Add((message, data, level));
+
+        public void Dispose() { }
+    }
+
+    public class Basket { }
+
+    public class Checkout
+    {
+        public readonly Basket Basket;
+        public readonly CacheClient Cache;
+
+        public Checkout(Basket basket, CacheClient cache)
+        {
+            Basket = basket;
+            Cache = cache;
+        }
+    }
+
+    [Collection("Core")]
+    public class CoreTests
+    {
+        public CoreTests() => CoreSetup.Ready();
+
+        [Fact]
+        public void Services_ResolveRegisteredBuildConcreteAndScope()
+        {
+            try
+            {
+                App.ConfigureServices(services => services.AddScoped<Basket>());
+                var checkout = App.Resolve<Checkout>();
+                Assert.Same(App.Resolve<CacheClient>(), checkout.Cache);
+                Assert.NotNull(checkout.Basket);
+
+                App.CreateScope();
+                var basket = App.Resolve<Basket>();
+                Assert.Same(basket, App.Resolve<Basket>());
+                App.CreateScope();
+                Assert.NotSame(basket, App.Resolve<Basket>());
+            }
+            finally
+            {
+                CoreSetup.Restore();
+            }
+        }
+
+        [Fact]
+        public void Log_UsesRegisteredLoggerElseTheConfiguredFile()
+        {
+            try
+            {
+                var recorder = new RecordingLogger();
+                CoreSetup.UseServices(new ServiceCollection().AddSingleton<ILogger>(recorder));
+                Log.Error("Label failed", new { order = 7 });
+                Assert.Equal(("Label failed", LogLevel.Error), (recorder.Entries.Single().Message, recorder.Entries.Single().Level.Value));
+
+                CoreSetup.UseServices(new ServiceCollection());
+                Log.Warning("Parcel late", new { order = 8 });
+                var lines = File.ReadAllLines(Path.Combine(Config.LogsDirectory, DateTime.Now.ToString("yyyy-MM-dd") + ".log"));
+                Assert.EndsWith(" : Warning : Parcel late", lines[lines.Length - 2]);
+                Assert.Equal("{\"order\":8}", lines.Last());
+            }
+            finally
+            {
+                CoreSetup.Restore();
+            }
+        }
+
+        [Fact]
+        public void ShouldReport_DropsValidationBadRequestsAndClientErrors()
+        {
+            Assert.False(Log.ShouldReport(new DataValidationException("Postcode", "Missing")));
+            Assert.False(Log.ShouldReport(new ArgumentException("bad request")));
+            Assert.False(Log.ShouldReport(new Exception("Permission denied for user 4")));
+            Assert.False(Log.ShouldReport(new HttpException(404, "Not found")));
+            Assert.True(Log.ShouldReport(new HttpException(400, "Bad")));
+            Assert.True(Log.ShouldReport(new HttpException(503, "Down")));
+            Assert.True(Log.ShouldReport(new InvalidOperationException("Sync failed")));
+        }
+
+        [Fact]
+        public void Cache_CreatesOnceKeepsStaleOnFailureScopesAndLocks()
+        {
+            Assert.Equal(1, Cache.GetOrCreate("core.count", () => 1));
+            Assert.Equal(1, Cache.GetOrCreate("core.count", () => 2));
+
+            Assert.Equal("v1", Cache.GetOrCreateSafe("core.safe", () => "v1", TimeSpan.FromMilliseconds(50)));
+            Thread.Sleep(100);
+            Assert.Equal("v1", Cache.GetOrCreateSafe<string>("core.safe", () => throw new TimeoutException(), TimeSpan.FromMilliseconds(50)));
+            Assert.Equal("v2", Cache.GetOrCreateSafe("core.safe", () => "v2", TimeSpan.FromMilliseconds(50)));
+
+            try
+            {
+                CoreSetup.Request("http://shop.test/");
+                ScopedCache.Set("core.scoped", 1);
+                CoreSetup.Request("http://shop.test/");
+                Assert.Equal(2, ScopedCache.GetOrCreate("core.scoped", () => 2));
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+
+            var order = new List<string>();
+            var inside = new ManualResetEventSlim();
+            var first = Task.Run(() => Lock.ByKey("core.lock", () => { inside.Set(); Thread.Sleep(100); order.Add("first"); }));
+            inside.Wait();
+            Lock.ByKey("core.lock", () => order.Add("second"));
+            first.Wait();
+            Assert.Equal(new[] { "first", "second" }, order);
+        }
+
+        [Fact]
+        public void Cache_TagsExpiryAndLastModified()
+        {
+            Cache.Set("core.orders", 1, null, null, "orders");
+            Cache.Set("core.both", 2, null, null, "orders", "aisles");
+            Cache.Set("core.aisles", 3, null, null, "aisles");
+            Cache.Set("core.short", 4, TimeSpan.FromMilliseconds(50), new DateTime(2024, 1, 2));
+            Assert.Equal(new DateTime(2024, 1, 2), Cache.GetLastModified("core.short"));
+
+            Cache.RemoveByTag("orders");
+            Assert.False(Cache.Exists("core.orders") || Cache.Exists("core.both"));
+            Assert.Equal(3, Cache.Get<int>("core.aisles"));
+            Thread.Sleep(100);
+            Assert.False(Cache.Exists("core.short"));
+            Assert.Null(Cache.GetLastModified("core.short"));
+        }
+
+        [Fact]
+        public void Config_FallsBackAndProfilerLogsTimings()
+        {
+            Assert.Equal("Live", Config.Environment);
+            Assert.Equal("file", Config.Logger);
+            Assert.False(Config.Boolean("AllowReporting", false));
+            Assert.True(Config.Boolean("UseProfiler"));
+            try
+            {
+                var recorder = new RecordingLogger();
+                CoreSetup.UseServices(new ServiceCollection().AddSingleton<ILogger>(recorder));
+                Profiler.StartTask("sync");
+                Profiler.StopTask("sync");
+                Profiler.StopTask("sync");
+                var entry = recorder.Entries.Single();
+                Assert.Equal(("profiler", LogLevel.Info), (entry.Message, entry.Level.Value));
+                Assert.Matches("^sync : .+ms$", (string)entry.Data);
+            }
+            finally
+            {
+                CoreSetup.Restore();
+            }
+        }
+
+        [Fact]
+        public void Settings_NestedModelsKeepTheirKeysInTheConfiguredProvider()
+        {
+            var live = Settings.Shipping.Couriers_Live;
+            live.DPDUsername = "dpd-live";
+            Settings.Header.GenericBanner.Enabled = true;
+
+            Assert.Equal("dpd-live", Settings.Get("Shipping.Couriers.Live.DPDUsername"));
+            Assert.Equal("true", Settings.Get("Header.GenericBanner.Enabled"));
+            Assert.Same(live, Settings.Shipping.Couriers_Live);
+            Assert.Equal("", Settings.Shipping.Couriers_Live.ProShippingUsername);
+        }
+
+        [Fact]
+        public void Settings_UnreadableValuesFallBack()
+        {
+            Settings.Set("Shipping.ShippingBoxWeight", "heavy");
+            Settings.Set("Feefo.AverageRating", "n/a");
+            Settings.Set("Shipping.AddressValidationRules", "{not json");
+            Settings.Set("Shipping.SendDispatchNotesCutoffTime", "25:99");
+            Settings.Set("Global.IContactLastContactSync", "yesterday");
+            Settings.Set("Global.PageCacheEnabled", "yes");
+
+            Assert.Equal(200, Settings.Shipping.ShippingBoxWeight);
+            Assert.Equal(100, Settings.Feefo.AverageRating);
+            Assert.Equal(5, Settings.Shipping.AddressValidationRules.Length);
+            Assert.Equal(TimeSpan.Zero, Settings.Shipping.SendDispatchNotesCutoffTime);
+            Assert.Null(Settings.Global.IContactLastContactSync);
+            Assert.False(Settings.Global.PageCacheEnabled);
+        }
+
+        [Fact]
+        public void WebHelpers_WorkInsideARequest()
+        {
+            var manifest = Path.Combine(Path.GetTempPath(), "core-assets-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(manifest, "{\"/css/site.css\": \"/css/site.1a2b.css\"}");
+            try
+            {
+                CoreSetup.Request("http://shop.test/basket");
+                Cookies.BasketID = 42;
+                Assert.Equal(42, Cookies.BasketID);
+                Assert.NotEqual("42", Cookies.Get("BasketID"));
+                Assert.Same(Session.Frontend, Session.Frontend);
+                Assert.Equal(30, Session.Duration);
+                Assert.Equal("/my-account?x=1", Security.UrlDecrypt(Security.UrlEncrypt("/my-account?x=1")));
+                Assert.Null(Security.Decrypt("bm90IGVuY3J5cHRlZA=="));
+                Assert.Equal("http://shop.test/checkout/3ds-response", Config.ThreeDSNotificationURL);
+
+                Assets.Initialise(manifest);
+                Assert.Equal("/css/site.1a2b.css", Assets.Get("/css/site.css"));
+                Assert.Equal("/img/logo.png?" + Assets.Version, Assets.Get("/img/logo.png"));
+            }
+            finally
+            {
+                HttpContext.Current = null;
+                File.Delete(manifest);
+            }
+        }
+
+        [Fact]
+        public void PasswordHash_ValidatesOnlyTheRightPassword()
+        {
+            var hash = PasswordHash.CreateHash("s3cret!");
+            Assert.True(PasswordHash.ValidatePassword("s3cret!", hash));
+            Assert.False(PasswordHash.ValidatePassword("s3cret?", hash));
+        }
+
+        [Fact]
+        public void PasswordHash_MalformedHashIsRefused()
+        {
+            Assert.False(PasswordHash.ValidatePassword("s3cret!", "1000:c2FsdA=="));
+        }
+
+        [Fact]
+        public void Formatting_AndExtensions()
+        {
+            Assert.Equal("447700900123", FormatHelper.TryParseMobileNumber("07700 900 123"));
+            Assert.True(FormatHelper.IsValidUKPostcode(" sw1a 1aa "));
+            Assert.Equal("Hi Ann", FormatHelper.RenderTemplate("Hi {{ name }}", ("name", "Ann")));
+            Assert.Equal(new byte[] { 251, 255 }, FormatHelper.Base64UrlDecode(FormatHelper.Base64UrlEncode(new byte[] { 251, 255 })));
+            Assert.False(DateHelper.CheckDayAndMonthAreValid(2, 30));
+            Assert.Equal(3, DataStudioOrderHelper.SplitByMonth(new DateTime(2024, 1, 15), new DateTime(2024, 3, 31)).Count);
+            Assert.Throws<DataValidationException>(() => new ValidationRule("Postcode", ValidationOperator.NotMatching, "^BF", "No BFPO").Validate(new { Postcode = "bf1 4aa" }));
+            Assert.Equal("boys", ((Gender?)Gender.Boy).ToSalesIdentifier());
+            Assert.Equal(Gender.Neuter, "Neut".AsEnum());
+            Assert.Equal("Royal Mail", ParcelCarrier.RoyalMailV4.GetDescription());
+            Assert.Equal("AB1 2CD", " ab12cd".NormalizePostcode());
+            Assert.Equal((3, 8), "3-5, 8".ParseRange());
+            Assert.Equal("3rd March", new DateTime(2024, 3, 3).Format("dO MMMM"));
+            Assert.Equal("-£3.50", (-3.5m).AsCashRaw());
+            Assert.Equal("a=1&b", new Dictionary<string, object> { ["a"] = 1, ["b"] = null }.ToQueryString());
+        }
+
+        [Fact]
+        public void SplitByWeek_FromAMondayKeepsThatDay()
+        {
+            var weeks = DataStudioOrderHelper.SplitByWeek(new DateTime(2024, 1, 1), new DateTime(2024, 1, 14));
+            Assert.Equal(new[] { (new DateTime(2024, 1, 1), new DateTime(2024, 1, 7)), (new DateTime(2024, 1, 8), new DateTime(2024, 1, 14)) }, weeks);
+        }
+    }
+}
