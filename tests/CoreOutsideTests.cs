@@ -25,12 +25,25 @@ namespace Tests
     /// </summary>
     public class OutsideServer : IDisposable
     {
-        public readonly StandInServer Server = new StandInServer(5123);
+        public readonly StandInServer Server;
 
         public OutsideServer()
         {
             CoreSetup.Ready();
-            Server.Start();
+            // Another test run may hold the port for a while: wait for it.
+            for (var tries = 0; ; tries++)
+            {
+                try
+                {
+                    Server = new StandInServer(5123);
+                    Server.Start();
+                    break;
+                }
+                catch (Exception) when (tries < 180)
+                {
+                    System.Threading.Thread.Sleep(1000);
+                }
+            }
         }
 
         public void Dispose() => Server.Stop();

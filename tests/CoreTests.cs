@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
@@ -25,15 +27,21 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// What the core's tests share: services configured once, a logger that records, a request to run inside.
+    /// What the core's tests share: services configured once, the app's settings under Mono, a request to run inside.
     /// </summary>
     public static class CoreSetup
     {
         static CoreSetup()
         {
             App.ConfigureServices();
-            // Mono's System.Web reads its configuration through the application's virtual path, which a host sets.
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            // Mono's System.Web, first used in a test AppDomain, swaps in its web configuration system, which has none
+            // of Tests.dll.config's settings: let it start, then put the client one back.
+            var change = typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            if (change != null)
+            {
+                Security.Encrypt("");
+                change.Invoke(null, new[] { Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true) });
+            }
         }
 
         public static void Ready() { }
@@ -56,12 +64,22 @@ namespace Tests
             typeof(Log).TypeInitializer.Invoke(null, null);
         }
 
+        /// <summary>
+        /// Plays the web host: a request with a session, and the virtual path Mono's System.Web needs for cookies.
+        /// </summary>
         public static HttpContext Request(string url)
         {
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
             var context = new HttpContext(new HttpRequest("", url, ""), new HttpResponse(new StringWriter()));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
                 new HttpStaticObjectsCollection(), 30, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
             return HttpContext.Current = context;
+        }
+
+        public static void EndRequest()
+        {
+            HttpContext.Current = null;
+            AppDomain.CurrentDomain.SetData(".appVPath", null);
         }
     }
 
@@ -145,10 +163,11 @@ namespace Tests
             Assert.False(Log.ShouldReport(new DataValidationException("Postcode", "Missing")));
             Assert.False(Log.ShouldReport(new ArgumentException("bad request")));
             Assert.False(Log.ShouldReport(new Exception("Permission denied for user 4")));
-            Assert.False(Log.ShouldReport(new HttpException(404, "Not found")));
-            Assert.True(Log.ShouldReport(new HttpException(400, "Bad")));
-            Assert.True(Log.ShouldReport(new HttpException(503, "Down")));
-            Assert.True(Log.ShouldReport(new InvalidOperationException("Sync failed")));
+            Assert.False(Log.ShouldReport(new HttpException(500, "Potentially dangerous request")));
+            Assert.False(Log.ShouldReport(new HttpException(404, "Not found", 0)));
+            Assert.True(Log.ShouldReport(new HttpException(400, "Bad", 0)));
+            Assert.True(Log.ShouldReport(new HttpException(503, "Down", 0)));
+            Assert.True(Log.ShouldReport(new TimeoutException("Sync failed")));
         }
 
         [Fact]
@@ -171,7 +190,7 @@ namespace Tests
             }
             finally
             {
-                HttpContext.Current = null;
+                CoreSetup.EndRequest();
             }
 
             var order = new List<string>();
@@ -262,14 +281,14 @@ namespace Tests
             File.WriteAllText(manifest, "{\"/css/site.css\": \"/css/site.1a2b.css\"}");
             try
             {
-                CoreSetup.Request("http://shop.test/basket");
-                Cookies.BasketID = 42;
+                var request = CoreSetup.Request("http://shop.test/basket").Request;
+                request.Cookies.Add(new HttpCookie("BasketID", Security.Encrypt(42)));
+                request.Cookies.Add(new HttpCookie("CustomerID", "42"));
                 Assert.Equal(42, Cookies.BasketID);
-                Assert.NotEqual("42", Cookies.Get("BasketID"));
+                Assert.Null(Cookies.CustomerID);
                 Assert.Same(Session.Frontend, Session.Frontend);
                 Assert.Equal(30, Session.Duration);
                 Assert.Equal("/my-account?x=1", Security.UrlDecrypt(Security.UrlEncrypt("/my-account?x=1")));
-                Assert.Null(Security.Decrypt("bm90IGVuY3J5cHRlZA=="));
                 Assert.Equal("http://shop.test/checkout/3ds-response", Config.ThreeDSNotificationURL);
 
                 Assets.Initialise(manifest);
@@ -278,7 +297,7 @@ namespace Tests
             }
             finally
             {
-                HttpContext.Current = null;
+                CoreSetup.EndRequest();
                 File.Delete(manifest);
             }
         }

@@ -1,1 +1,0 @@
-namespace Tests { public class CoreZDebug { [Xunit.Fact] public void Core_Debug() { throw new System.Exception("CFG " + System.AppDomain.CurrentDomain.SetupInformation.ConfigurationFile + " | " + System.AppDomain.CurrentDomain.FriendlyName + " | " + System.Environment.CurrentDirectory + " | hr " + new System.Web.HttpException(400, "x").HResult.ToString("X")); } } }
