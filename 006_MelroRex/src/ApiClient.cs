@@ -65,12 +65,20 @@ namespace MelroRex
                 }
                 catch (WebException webException)
                 {
-                    // 404 and 401 are treated as permanent, so retrying them would only delay the
-                    // same failure; breaking leaves webResponse null and the placeholder exception
-                    // is thrown.
+                    // 404, 409 and 401 are treated as permanent, so retrying them would only delay
+                    // the same failure; the web exception is thrown for the caller to read its status.
+                    ex = webException;
+
                     if ((webException.Response as HttpWebResponse)?.StatusCode == System.Net.HttpStatusCode.NotFound)
                     {
                         Log.Warning(webException, $"{request.RequestUri} not found. NOT retrying.");
+
+                        break;
+                    }
+
+                    if ((webException.Response as HttpWebResponse)?.StatusCode == System.Net.HttpStatusCode.Conflict)
+                    {
+                        Log.Warning(webException, $"{request.RequestUri} is in use. NOT retrying.");
 
                         break;
                     }
@@ -83,8 +91,6 @@ namespace MelroRex
                     }
 
                     Log.Info(webException, $"Retrieval of {request.RequestUri} failed. Retrying.");
-
-                    ex = webException;
                 }
                 catch (Exception exception)
                 {
