@@ -24,6 +24,7 @@ namespace Tests
         public Desk()
         {
             CoreSetup.Ready();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Server.Start();
             try
             {

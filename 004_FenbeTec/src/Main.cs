@@ -455,30 +455,37 @@ namespace FenbeTec
             Repository.refreshScanningTab();
         }
 
+        private bool IsListening => scanHandler != null && scanHandler.scanningMode && mainTabs.SelectedTab == tabScanning;
+
         /// <summary>
         /// While listening, the scanner's keystrokes (digits, then Enter) make one scan.
         /// </summary>
         private void Main_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (scanHandler == null || !scanHandler.scanningMode || mainTabs.SelectedTab != tabScanning)
+            if (IsListening && !char.IsControl(e.KeyChar))
             {
-                return;
-            }
-            e.Handled = true;
-            if (e.KeyChar == (char)Keys.Return)
-            {
-                var scan = scanHandler.barcodeInput;
-                scanHandler.barcodeInput = "";
-                if (!string.IsNullOrEmpty(scan))
-                {
-                    ScanHelper.MakeClickSound();
-                    scanHandler.ProcessScan(scan);
-                }
-            }
-            else if (!char.IsControl(e.KeyChar))
-            {
+                e.Handled = true;
                 scanHandler.barcodeInput += e.KeyChar;
             }
+        }
+
+        /// <summary>
+        /// While listening, Enter ends the scan, whichever control has the focus.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != Keys.Return || !IsListening)
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
+            var scan = scanHandler.barcodeInput;
+            scanHandler.barcodeInput = "";
+            if (!string.IsNullOrEmpty(scan))
+            {
+                ScanHelper.MakeClickSound();
+                scanHandler.ProcessScan(scan);
+            }
+            return true;
         }
 
         public void editBtnListen(string text)

@@ -131,7 +131,7 @@ namespace StandIn
                 {
                     return;
                 }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+                new Thread(() => Serve(context)) { IsBackground = true }.Start();
             }
         }
 
@@ -175,6 +175,7 @@ namespace StandIn
             }
             try
             {
+                context.Response.KeepAlive = false;
                 context.Response.StatusCode = response.Status;
                 context.Response.ContentType = response.ContentType;
                 context.Response.Headers.Add(response.Headers);
