@@ -28,7 +28,7 @@ namespace Tests
             Desk.WaitFor(() => desk.Main.CurrentlySelected == 11);
             Assert.Equal("Currently Selected : 11", desk.Control<Label>("lblCurrentSelectionCount").Text);
 
-            desk.Main.numberToPrint.Value = 20;
+            desk.Main.numberToPrint.Text = "20";
             Assert.True(new Print().processPrinting());
 
             var printed = new[] { 1001, 1002, 1003, 1004, 1005, 1006, 1007, 1009, 1015, 1017 };

@@ -39,7 +39,7 @@ namespace FenbeTec
             this.lblCurrentSelectionCount = new System.Windows.Forms.Label();
             this.lblCountLoader = new System.Windows.Forms.Label();
             this.lblNumberToPrint = new System.Windows.Forms.Label();
-            this.numberToPrint = new System.Windows.Forms.NumericUpDown();
+            this.numberToPrint = new System.Windows.Forms.TextBox();
             this.btnPrint = new System.Windows.Forms.Button();
             this.btnCancelPrint = new System.Windows.Forms.Button();
             this.lblPrintProgress = new System.Windows.Forms.Label();
@@ -106,7 +106,6 @@ namespace FenbeTec
             this.tabWarnings.SuspendLayout();
             this.tabScanning.SuspendLayout();
             this.tabSettings.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.numberToPrint)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvUnprocessed)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvWarnings)).BeginInit();
             this.SuspendLayout();
@@ -262,11 +261,11 @@ namespace FenbeTec
             // 
             // numberToPrint
             // 
-            this.numberToPrint.Maximum = new decimal(new int[] { 1000, 0, 0, 0 });
             this.numberToPrint.Location = new System.Drawing.Point(120, 390);
             this.numberToPrint.Name = "numberToPrint";
             this.numberToPrint.Size = new System.Drawing.Size(80, 22);
             this.numberToPrint.TabIndex = 4;
+            this.numberToPrint.Text = "0";
             // 
             // btnPrint
             // 
@@ -790,7 +789,6 @@ namespace FenbeTec
             this.Text = "FenbeTec";
             this.Load += new System.EventHandler(this.Main_Load);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Main_KeyPress);
-            ((System.ComponentModel.ISupportInitialize)(this.numberToPrint)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvUnprocessed)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvWarnings)).EndInit();
             this.mainTabs.ResumeLayout(false);
@@ -820,7 +818,7 @@ namespace FenbeTec
         private System.Windows.Forms.Label lblCurrentSelectionCount;
         private System.Windows.Forms.Label lblCountLoader;
         private System.Windows.Forms.Label lblNumberToPrint;
-        public System.Windows.Forms.NumericUpDown numberToPrint;
+        public System.Windows.Forms.TextBox numberToPrint;
         private System.Windows.Forms.Button btnPrint;
         private System.Windows.Forms.Button btnCancelPrint;
         private System.Windows.Forms.Label lblPrintProgress;

@@ -178,7 +178,7 @@ namespace FenbeTec
 
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            if (numberToPrint.Value <= 0 || CurrentlySelected <= 0)
+            if (PrintHelper.getNumberToPrint() <= 0 || CurrentlySelected <= 0)
             {
                 return;
             }

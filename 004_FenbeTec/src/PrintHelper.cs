@@ -33,7 +33,7 @@ namespace FenbeTec
         /// </summary>
         public static int getNumberToPrint()
         {
-            return (int)Main.instance.numberToPrint.Value;
+            return int.TryParse(Main.instance.numberToPrint.Text, out var number) ? number : 0;
         }
 
         /// <summary>
