@@ -107,7 +107,7 @@ namespace Tests
 
             Assert.False(File.Exists(old));
             Assert.True(File.Exists(recent));
-            Assert.Empty(desk.Orders.GetCompleted(200).Where(o => o.Id == 1013));
+            Assert.DoesNotContain(desk.Orders.GetCompleted(200), o => o.Id == 1013);
         }
     }
 }
