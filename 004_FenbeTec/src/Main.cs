@@ -54,7 +54,6 @@ namespace FenbeTec
 
         private readonly List<TagCheckboxGroup> tagGroups = new List<TagCheckboxGroup>();
         private Print printing;
-        private string scanBuffer = "";
 
         public Main()
         {
