@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FenbeTec;
+using FenbeTec.Classes;
 using Xunit;
 
 namespace Tests
@@ -50,6 +52,55 @@ namespace Tests
                 "1007-pickingsheet",
                 "coversheet-", "1005-pickingsheet", "1006-pickingsheet"
             }, sheets);
+        }
+
+        [Fact]
+        public void PrinterOn_PrintsEachJobGrayscaleWhereAskedAndNoMoreThanItsPages()
+        {
+            // The queue stubs/Printer/setup-printer.sh adds.
+            var settings = desk.Main.settingRepo.Get();
+            settings.UsePrinter = true;
+            settings.PrinterName = "FenbeTec-PDF";
+            desk.Main.settingRepo.Update(settings);
+            try
+            {
+                var onePage = Path.Combine(desk.Main.tmpPath, "one.pdf");
+                File.WriteAllBytes(onePage, StandIn.Postage.Pdf(new[] { "Page" }));
+                var twoPages = Path.Combine(desk.Main.tmpPath, "two.pdf");
+                Run("gs", $"-q -dBATCH -dNOPAUSE -sDEVICE=pdfwrite -o {twoPages} {onePage} {onePage}");
+                var before = CompletedJobs();
+
+                PrintHelper.printDoc(new List<PrintJob>
+                {
+                    new PrintJob { pdfData = File.ReadAllBytes(onePage), filename = "gray", grayscale = true },
+                    new PrintJob { pdfData = File.ReadAllBytes(twoPages), filename = "two", maxNumberPages = 1 }
+                });
+
+                Desk.WaitFor(() => CompletedJobs().Except(before).Count() == 2);
+                var jobs = CompletedJobs().Except(before).OrderBy(id => id)
+                    .Select(id => Run("ipptool", $"-tv ipp://localhost/jobs/{id} /usr/share/cups/ipptool/get-job-attributes.test")).ToList();
+                Assert.Contains("ColorModel (nameWithoutLanguage) = Black", jobs[0]);
+                Assert.DoesNotContain("= Black", jobs[1]);
+                Assert.All(jobs, job => Assert.Contains("job-impressions-completed (integer) = 1\n", job));
+            }
+            finally
+            {
+                settings.UsePrinter = false;
+                desk.Main.settingRepo.Update(settings);
+            }
+        }
+
+        private static List<int> CompletedJobs() =>
+            Run("lpstat", "-W completed -o FenbeTec-PDF").Split('\n').Where(l => l.Length > 0).Select(l => int.Parse(l.Split(' ')[0].Substring("FenbeTec-PDF-".Length))).ToList();
+
+        private static string Run(string program, string arguments)
+        {
+            using (var process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
         }
     }
 }
