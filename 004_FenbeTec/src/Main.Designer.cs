@@ -57,7 +57,6 @@ namespace FenbeTec
             this.UnprocessedFilter = new System.Windows.Forms.TextBox();
             this.btnShowUnprocessed = new System.Windows.Forms.Button();
             this.btnShowProcessed = new System.Windows.Forms.Button();
-            this.btnSyncNow = new System.Windows.Forms.Button();
             this.dgvUnprocessed = new System.Windows.Forms.DataGridView();
             this.lblWarningFilter = new System.Windows.Forms.Label();
             this.warningFilter = new System.Windows.Forms.TextBox();
@@ -153,7 +152,6 @@ namespace FenbeTec
             this.tabUnprocessed.Controls.Add(this.UnprocessedFilter);
             this.tabUnprocessed.Controls.Add(this.btnShowUnprocessed);
             this.tabUnprocessed.Controls.Add(this.btnShowProcessed);
-            this.tabUnprocessed.Controls.Add(this.btnSyncNow);
             this.tabUnprocessed.Controls.Add(this.dgvUnprocessed);
             this.tabUnprocessed.Padding = new System.Windows.Forms.Padding(3);
             this.tabUnprocessed.UseVisualStyleBackColor = true;
@@ -418,16 +416,6 @@ namespace FenbeTec
             this.btnShowProcessed.TabIndex = 3;
             this.btnShowProcessed.Text = "Latest completed";
             this.btnShowProcessed.Click += new System.EventHandler(this.btnShowProcessed_Click);
-            // 
-            // btnSyncNow
-            // 
-            this.btnSyncNow.UseVisualStyleBackColor = true;
-            this.btnSyncNow.Location = new System.Drawing.Point(520, 5);
-            this.btnSyncNow.Name = "btnSyncNow";
-            this.btnSyncNow.Size = new System.Drawing.Size(140, 30);
-            this.btnSyncNow.TabIndex = 4;
-            this.btnSyncNow.Text = "Sync now";
-            this.btnSyncNow.Click += new System.EventHandler(this.btnSyncNow_Click);
             // 
             // dgvUnprocessed
             // 
@@ -836,7 +824,6 @@ namespace FenbeTec
         public System.Windows.Forms.TextBox UnprocessedFilter;
         private System.Windows.Forms.Button btnShowUnprocessed;
         private System.Windows.Forms.Button btnShowProcessed;
-        private System.Windows.Forms.Button btnSyncNow;
         public System.Windows.Forms.DataGridView dgvUnprocessed;
         private System.Windows.Forms.Label lblWarningFilter;
         public System.Windows.Forms.TextBox warningFilter;

@@ -299,11 +299,6 @@ namespace FenbeTec
             Task.Run(() => syncService.SyncOrders());
         }
 
-        private void btnSyncNow_Click(object sender, EventArgs e)
-        {
-            Task.Run(() => syncService.SyncOrdersOverwrite()).ContinueWith(t => BeginInvoke((Action)Repository.RefreshUnprocessedTab));
-        }
-
         /// <summary>
         /// Binds the warnings grid; safe from any thread.
         /// </summary>

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace FenbeTec
 {
     /// <summary>
-    /// Asks for the user's token until the website accepts one; closing it ends the program.
+    /// Asks for the user's token until the website accepts one.
     /// </summary>
     public partial class UserTokenForm : Form
     {
@@ -26,15 +26,6 @@ namespace FenbeTec
             else
             {
                 errorLbl.Text = "The website refused this token.";
-            }
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            base.OnFormClosed(e);
-            if (DialogResult != DialogResult.OK)
-            {
-                Environment.Exit(0);
             }
         }
     }

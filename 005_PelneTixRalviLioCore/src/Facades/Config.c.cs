@@ -384,6 +384,20 @@ namespace PelneTix.RalviLio.Core.Facades
 
 		#endregion
 
+		#region OUTSIDE SERVICE URLs
+
+		public static string DPDApiUrl => Get("DPDApiUrl", "https://api.dpd.co.uk");
+
+		public static string RoyalMailApiUrl => Get("RoyalMailApiUrl", "https://api.royalmail.net/shipping/v3/");
+
+		public static string FeefoReviewsUrl => Get("FeefoReviewsUrl", "https://api.feefo.com/api/10/reviews/service?merchant_identifier=example-merchant&");
+
+		public static string AppleKeysUrl => Get("AppleKeysUrl", "https://appleid.apple.com/auth/keys");
+
+		public static string BlogFeedUrl => Get("BlogFeedUrl", "https://www.blog-feed.example/blog/feed");
+
+		#endregion
+
 		#region 3D SECURE NOTIFICATION URL
 
 		public static string ThreeDSNotificationURL => HttpHelper.Url(ThreeDSNotificationPath);

@@ -37,7 +37,7 @@ namespace PelneTix.RalviLio.Core.Feefo
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
                 // get the contents of the url
-                return HttpHelper.GetURLContent(Config.Get("FeefoReviewsUrl", "https://api.feefo.com/api/10/reviews/service?merchant_identifier=example-merchant&") + parameters.ToQueryString());
+                return HttpHelper.GetURLContent(Config.FeefoReviewsUrl + parameters.ToQueryString());
             }, TimeSpan.FromHours(1));
         }
     }

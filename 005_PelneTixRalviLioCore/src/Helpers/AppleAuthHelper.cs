@@ -69,7 +69,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 
 					using (var wc = new Net.TimeoutWebClient() { Timeout = 60_000 })
 					{
-						var appleKeys = wc.DownloadString(Facades.Config.Get("AppleKeysUrl", "https://appleid.apple.com/auth/keys"));
+						var appleKeys = wc.DownloadString(Facades.Config.AppleKeysUrl);
 						return new JsonWebKeySet(appleKeys);
 					}
 				}, TimeSpan.FromMinutes(60));

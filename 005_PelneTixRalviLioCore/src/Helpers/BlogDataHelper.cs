@@ -21,7 +21,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 				{
 					System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 					var doc = new XmlDocument();
-					var lastBlog = HttpHelper.GetURLContent(Config.Get("BlogFeedUrl", "https://www.blog-feed.example/blog/feed"));
+					var lastBlog = HttpHelper.GetURLContent(Config.BlogFeedUrl);
 					doc.LoadXml(lastBlog.Trim());
 					var channelItem = doc.SelectNodes("rss/channel").Item(0);
 					return new BlogPostFromFeed

@@ -20,7 +20,7 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
     /// </summary>
     public class Client : ICourierClient
     {
-        static string BaseUrl => Facades.Config.Get("DPDApiUrl", "https://api.dpd.co.uk");
+        static string BaseUrl => Facades.Config.DPDApiUrl;
         string GeoSession { get; set; }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
     /// </summary>
     public class Client : ICourierClient
     {
-        static string BaseUrl => Facades.Config.Get("RoyalMailApiUrl", "https://api.royalmail.net/shipping/v3/");
+        static string BaseUrl => Facades.Config.RoyalMailApiUrl;
         readonly CourierSettings _settings;
         const string TokenCacheKey = "Courier.RoyalMail.Token";
         /// <summary>
