@@ -1,30 +1,51 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using FenbeTec;
 using PelneTix.RalviLio.Core.Facades;
-using PelneTix.RalviLio.Core.Interfaces;
 using StandIn;
 
 namespace Tests
 {
     /// <summary>
-    /// The desk program as Program.Main starts it, signed in with the stand-in's token, against the
-    /// stand-in server on the port tests/App.config names, with an empty data folder.
+    /// The desk program as Program.Main starts it, on its own STA thread, signed in with the stand-in's token,
+    /// against the stand-in server on the port tests/App.config names, with an empty data folder. Tests run their
+    /// steps on the window's thread through Run.
     /// </summary>
     public class Desk : IDisposable
     {
         public readonly StandInServer Server = new StandInServer(5124);
         public readonly Main Main;
 
+        /// <summary>
+        /// Each fixture's Program.Main, one after another on one STA thread: Mono's windows work from one thread only.
+        /// </summary>
+        private static readonly BlockingCollection<Action> starts = new BlockingCollection<Action>();
+        private static readonly ManualResetEventSlim ended = new ManualResetEventSlim();
+
+        static Desk()
+        {
+            var window = new Thread(() =>
+            {
+                foreach (var start in starts.GetConsumingEnumerable())
+                {
+                    start();
+                }
+            }) { IsBackground = true };
+            window.SetApartmentState(ApartmentState.STA);
+            window.Start();
+        }
+
         public Desk()
         {
             CoreSetup.Ready();
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Server.Start();
             try
             {
@@ -34,28 +55,80 @@ namespace Tests
                     Directory.Delete(folder, true);
                 }
                 FenbeTec.Properties.Settings.Default.UserToken = "desk-token-1";
-                App.ConfigureServices(new IAppServiceProvider[] { new PelneTix.RalviLio.Core.ServiceProvider(), new FenbeTec.ServiceProvider() });
+                // As in a new process, Log chooses its logger once Program.Main has registered the services.
                 typeof(Log).TypeInitializer.Invoke(null, null);
-                dialogCloser.Tick += (s, e) =>
+                var previous = Main.instance;
+                Exception failed = null;
+                ended.Reset();
+                starts.Add(() =>
                 {
-                    foreach (var dialog in Application.OpenForms.OfType<Form>().Where(f => f != Main && f.Visible).ToList())
+                    try
                     {
-                        Dialogs.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
-                        Answer(dialog);
+                        typeof(Main).Assembly.EntryPoint.Invoke(null, null);
                     }
-                };
-                dialogCloser.Start();
-                Main = new Main();
-                Main.Show();
-                WaitFor(() => !Main.SyncingOrders && Main.dgvUnprocessed.Rows.Count > 0);
-                var settings = Main.settingRepo.Get();
-                settings.UsePrinter = false;
-                Main.settingRepo.Update(settings);
+                    catch (Exception ex)
+                    {
+                        failed = ex;
+                    }
+                    ended.Set();
+                });
+                while (failed == null && !ended.IsSet && (Main.instance == previous || Main.instance.syncService == null))
+                {
+                    Thread.Sleep(20);
+                }
+                if (failed != null || ended.IsSet)
+                {
+                    throw new InvalidOperationException("Program.Main did not open the main window", failed);
+                }
+                Main = Main.instance;
+                // Under Mono a window timer of the tests did not tick once an earlier program of the process had
+                // closed, so dialogs are looked for from a thread pool timer, on the window's thread.
+                dialogCloser = new System.Threading.Timer(_ =>
+                {
+                    try
+                    {
+                        Main.BeginInvoke((Action)AnswerDialogs);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The window is closing.
+                    }
+                }, null, 100, 100);
+                Run(() =>
+                {
+                    WaitFor(() => !Main.SyncingOrders && Main.dgvUnprocessed.Rows.Count > 0);
+                    var settings = Main.settingRepo.Get();
+                    settings.UsePrinter = false;
+                    Main.settingRepo.Update(settings);
+                });
             }
             catch
             {
                 Server.Stop();
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// Runs a test's steps on the window's thread, as the user's clicks would; what fails there fails the test.
+        /// </summary>
+        public void Run(Action steps)
+        {
+            Exception failed = null;
+            Main.Invoke((Action)(() =>
+            {
+                try
+                {
+                    steps();
+                }
+                catch (Exception ex)
+                {
+                    failed = ex;
+                }
+            }));
+            if (failed != null)
+            {
+                ExceptionDispatchInfo.Capture(failed).Throw();
             }
         }
 
@@ -71,10 +144,32 @@ namespace Tests
         /// </summary>
         public Action<Form> Answer = dialog => dialog.Close();
 
-        private readonly Timer dialogCloser = new Timer { Interval = 100 };
+        private System.Threading.Timer dialogCloser;
+        private bool answering;
+
+        private void AnswerDialogs()
+        {
+            if (answering)
+            {
+                return;
+            }
+            answering = true;
+            try
+            {
+                foreach (var dialog in Application.OpenForms.OfType<Form>().Where(f => f != Main && f.Visible).ToList())
+                {
+                    Dialogs.Add(dialog.Text + ": " + dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+                    Answer(dialog);
+                }
+            }
+            finally
+            {
+                answering = false;
+            }
+        }
 
         /// <summary>
-        /// Pumps the window's messages until the condition holds (or fails after 30 s).
+        /// Pumps the calling thread's messages until the condition holds (or fails after 30 s).
         /// </summary>
         public static void WaitFor(Func<bool> condition)
         {
@@ -134,8 +229,9 @@ namespace Tests
 
         public void Dispose()
         {
-            dialogCloser.Stop();
-            Main.Dispose();
+            dialogCloser.Dispose();
+            Main.Invoke((Action)Main.Close);
+            ended.Wait(TimeSpan.FromSeconds(30));
             Server.Stop();
         }
     }

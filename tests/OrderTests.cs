@@ -18,7 +18,7 @@ namespace Tests
         public OrderTests(Desk desk) => this.desk = desk;
 
         [Fact]
-        public void Sync_BringsNewAndChangedOrdersAndMovesTheLastSyncOn()
+        public void Sync_BringsNewAndChangedOrdersAndMovesTheLastSyncOn() => desk.Run(() =>
         {
             var settings = new SettingsRepository(desk.Main.dbPath, "desk-token-1");
             var lastSync = settings.Get().LastOrdersSync;
@@ -35,10 +35,10 @@ namespace Tests
             Assert.Contains(local, o => o.Id == 1100);
             Assert.Equal("Whitby", local.Single(o => o.Id == 1002).ShippingAddress.City);
             Assert.True(settings.Get().LastOrdersSync > lastSync);
-        }
+        });
 
         [Fact]
-        public void Lists_SplitOrdersByWarningAndAttentionAndFilterById()
+        public void Lists_SplitOrdersByWarningAndAttentionAndFilterById() => desk.Run(() =>
         {
             Repository.RefreshUnprocessedTab();
             Repository.RefreshWarningGrid();
@@ -52,6 +52,6 @@ namespace Tests
             desk.Main.UnprocessedFilter.Text = "1009";
             Assert.Equal(new[] { 1009 }, Desk.Ids(desk.Main.dgvUnprocessed));
             desk.Main.UnprocessedFilter.Text = "";
-        }
+        });
     }
 }

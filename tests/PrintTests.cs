@@ -22,7 +22,7 @@ namespace Tests
         private List<CheckBox> Packing => desk.Control<FlowLayoutPanel>("tagGroupsPanel").Controls.OfType<GroupBox>().First().Controls[0].Controls.OfType<CheckBox>().ToList();
 
         [Fact]
-        public void PrintRun_CountsTheTickedTagsAndPrintsTheLockedOrdersAisleByAisle()
+        public void PrintRun_CountsTheTickedTagsAndPrintsTheLockedOrdersAisleByAisle() => desk.Run(() =>
         {
             Packing[0].Checked = true;
             Desk.WaitFor(() => desk.Main.CurrentlySelected == 2);
@@ -52,10 +52,10 @@ namespace Tests
                 "1007-pickingsheet",
                 "coversheet-", "1005-pickingsheet", "1006-pickingsheet"
             }, sheets);
-        }
+        });
 
         [Fact]
-        public void PrinterOn_PrintsEachJobGrayscaleWhereAskedAndNoMoreThanItsPages()
+        public void PrinterOn_PrintsEachJobGrayscaleWhereAskedAndNoMoreThanItsPages() => desk.Run(() =>
         {
             // The queue stubs/Printer/setup-printer.sh adds.
             var settings = desk.Main.settingRepo.Get();
@@ -88,7 +88,7 @@ namespace Tests
                 settings.UsePrinter = false;
                 desk.Main.settingRepo.Update(settings);
             }
-        }
+        });
 
         private static List<int> CompletedJobs() =>
             Run("lpstat", "-W completed -o FenbeTec-PDF").Split('\n').Where(l => l.Length > 0).Select(l => int.Parse(l.Split(' ')[0].Substring("FenbeTec-PDF-".Length))).ToList();

@@ -17,7 +17,7 @@ namespace Tests
         public ReprintTests(Desk desk) => this.desk = desk;
 
         [Fact]
-        public void Reprint_APrintedOrderKeepsItsStatusAndWritesItsSheets()
+        public void Reprint_APrintedOrderKeepsItsStatusAndWritesItsSheets() => desk.Run(() =>
         {
             desk.Dialogs.Clear();
             new Print().ReprintOrder(1011, Main.Tab.Unproc);
@@ -27,10 +27,10 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(desk.Main.pdfPath, "1011-pickingsheet.pdf")));
             Assert.Equal(new[] { "Your order has been reprinted: " }, desk.Dialogs);
             Assert.True(desk.Main.dgvUnprocessed.Enabled);
-        }
+        });
 
         [Fact]
-        public void Reprint_AnUnknownOrAnotherUsersOrderGivesItsDialog()
+        public void Reprint_AnUnknownOrAnotherUsersOrderGivesItsDialog() => desk.Run(() =>
         {
             desk.Dialogs.Clear();
             desk.Control<TextBox>("txtSingleOrderId").Text = "9999";
@@ -41,10 +41,10 @@ namespace Tests
             Assert.Equal(new[] { "Unrecognised OrderId: Please check you enter the correct number", "Order in use by another app: Please check you enter the correct number" }, desk.Dialogs);
             Assert.Equal("packer2", (string)desk.Site.Order(1014)["LockedBy"]);
             Assert.True(desk.Control<Button>("btnReprintSingle").Enabled);
-        }
+        });
 
         [Fact]
-        public void EditParcelData_ReachesTheWebsiteAndClearsTheNameWarning()
+        public void EditParcelData_ReachesTheWebsiteAndClearsTheNameWarning() => desk.Run(() =>
         {
             desk.Answer = dialog =>
             {
@@ -66,10 +66,10 @@ namespace Tests
             Assert.Equal("Isla", (string)desk.Site.Order(1009)["ShippingAddress"]["FirstName"]);
             Assert.False(desk.Orders.GetNonComplete().Single(o => o.Id == 1009).HasWarning);
             Assert.DoesNotContain(1009, Desk.Ids(desk.Main.dgvWarnings));
-        }
+        });
 
         [Fact]
-        public void RowButtons_ViewTheParcelErrorAndResetTheOrderToPending()
+        public void RowButtons_ViewTheParcelErrorAndResetTheOrderToPending() => desk.Run(() =>
         {
             desk.Dialogs.Clear();
             Repository.RefreshUnprocessedTab();
@@ -79,6 +79,6 @@ namespace Tests
             Assert.Equal(new[] { "Order 1012 error: Postcode not recognised by the courier" }, desk.Dialogs);
             Assert.Equal("Unprocessed", (string)desk.Site.Order(1012)["Status"]);
             Assert.Equal("Unprocessed", Desk.Ids(desk.Main.dgvUnprocessed).Contains(1012) ? desk.Orders.GetNonComplete().Single(o => o.Id == 1012).Status.ToString() : null);
-        }
+        });
     }
 }

@@ -37,7 +37,7 @@ namespace Tests
         private static string[] Items(ListBox list) => list.Items.Cast<IBatchItem>().Select(i => i.OrderId + " " + i.ErrorMessage).ToArray();
 
         [Fact]
-        public void Listening_CompletesPrintedOrdersListsTheOthersAsErrorsAndKeepsTheBatch()
+        public void Listening_CompletesPrintedOrdersListsTheOthersAsErrorsAndKeepsTheBatch() => desk.Run(() =>
         {
             desk.ShowTab("tabScanning");
             desk.Control<Button>("btnListen").PerformClick();
@@ -79,10 +79,10 @@ namespace Tests
             Assert.Equal(new[] { "1011 " }, Items(desk.Main.completedScanList));
             Assert.Equal(2, desk.Main.errorScanList.Items.Count);
             Assert.Equal("Leave Batch Review and start Listening Mode", desk.Control<Button>("btnListen").Text);
-        }
+        });
 
         [Fact]
-        public void CleanUp_DropsOldFilesAndOldCompletedOrders()
+        public void CleanUp_DropsOldFilesAndOldCompletedOrders() => desk.Run(() =>
         {
             var old = Path.Combine(desk.Main.pdfPath, "old.pdf");
             var recent = Path.Combine(desk.Main.pdfPath, "recent.pdf");
@@ -108,6 +108,6 @@ namespace Tests
             Assert.False(File.Exists(old));
             Assert.True(File.Exists(recent));
             Assert.DoesNotContain(desk.Orders.GetCompleted(200), o => o.Id == 1013);
-        }
+        });
     }
 }

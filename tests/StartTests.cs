@@ -20,7 +20,7 @@ namespace Tests
         public StartTests(Desk desk) => this.desk = desk;
 
         [Fact]
-        public void Start_RegistersTheProgramsLoggerAndOpensTheMainWindowWithItsTabs()
+        public void Start_RegistersTheProgramsLoggerAndOpensTheMainWindowWithItsTabs() => desk.Run(() =>
         {
             Assert.IsType<SentryLogger>(App.Resolve<ILogger>());
             var driver = (System.Lazy<ILogger>)typeof(Log).GetField("Driver", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
@@ -28,10 +28,10 @@ namespace Tests
             Assert.Equal(new[] { "Processing", "Unprocessed", "Warnings", "Scanning", "Settings" },
                 desk.Control<TabControl>("mainTabs").TabPages.Cast<TabPage>().Select(t => t.Text));
             Assert.NotNull(Cache.Get<string>("AppVersion"));
-        }
+        });
 
         [Fact]
-        public void SignIn_RefusesAnUnknownTokenAndAcceptsTheStandInsTokenFreeingItsLocks()
+        public void SignIn_RefusesAnUnknownTokenAndAcceptsTheStandInsTokenFreeingItsLocks() => desk.Run(() =>
         {
             desk.Site.Order(1001)["LockedBy"] = "packer1";
             try
@@ -46,10 +46,10 @@ namespace Tests
             }
             Assert.True(FenbeTec.Helpers.User.HasCorrectCredentials);
             Assert.Null((string)desk.Site.Order(1001)["LockedBy"]);
-        }
+        });
 
         [Fact]
-        public void Settings_SavedValuesAreStoredAndShown()
+        public void Settings_SavedValuesAreStoredAndShown() => desk.Run(() =>
         {
             desk.ShowTab("tabSettings");
             desk.Control<TextBox>("txtBoxWeight").Text = "250";
@@ -71,10 +71,10 @@ namespace Tests
             desk.Main.courierTestAccount.Checked = false;
             desk.Control<Button>("btnSaveSettings").PerformClick();
             Assert.False(FenbeTec.Helpers.Courier.TestMode);
-        }
+        });
 
         [Fact]
-        public void Settings_AWeightThatDoesNotParseSavesNothing()
+        public void Settings_AWeightThatDoesNotParseSavesNothing() => desk.Run(() =>
         {
             desk.ShowTab("tabSettings");
             var before = Newtonsoft.Json.JsonConvert.SerializeObject(desk.Main.settingRepo.Get());
@@ -85,6 +85,6 @@ namespace Tests
             Assert.Equal(before, Newtonsoft.Json.JsonConvert.SerializeObject(desk.Main.settingRepo.Get()));
             Assert.StartsWith("Can't save", desk.Control<Label>("lblNotification").Text);
             Repository.RefreshSettingsTab();
-        }
+        });
     }
 }
