@@ -15,7 +15,7 @@ using StandIn;
 namespace Tests
 {
     /// <summary>
-    /// The desk program as Program.Main starts it, on its own STA thread, signed in with the stand-in's token,
+    /// The desk program as Program.Main starts it, on the tests' one window thread, signed in with the stand-in's token,
     /// against the stand-in server on the port tests/App.config names, with an empty data folder. Tests run their
     /// steps on the window's thread through Run.
     /// </summary>
