@@ -5,7 +5,13 @@
 # Needs the Debian packages cups, printer-driver-cups-pdf and ghostscript; run as root.
 set -euo pipefail
 queue="${1:-FenbeTec-PDF}"
-pgrep -x cupsd >/dev/null || cupsd
-for i in $(seq 50); do lpstat -r >/dev/null 2>&1 && break; sleep 0.2; done
+# A cupsd that is still shutting down (say, one a stopped session left) is waited for, then replaced.
+running() { [ "$(LC_ALL=C lpstat -r 2>&1)" = "scheduler is running" ]; }
+for i in $(seq 100); do
+  running && break
+  pgrep -x cupsd >/dev/null || cupsd || true
+  sleep 0.2
+done
+running || { tail -5 /var/log/cups/error_log; exit 1; }
 lpadmin -p "$queue" -E -v cups-pdf:/ -P "$(dirname "$0")/CUPS-PDF-Trays.ppd"
 lpstat -p "$queue"
