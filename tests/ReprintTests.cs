@@ -20,11 +20,15 @@ namespace Tests
         public void Reprint_APrintedOrderKeepsItsStatusAndWritesItsSheets() => desk.Run(() =>
         {
             desk.Dialogs.Clear();
+            // Eight labels fill two sheets; the second holds the last name and message, then blank slots to fifteen.
+            var item = desk.Site.Order(1011)["Items"][0];
+            ((Newtonsoft.Json.Linq.JArray)desk.Site.Order(1011)["Items"]).Add(Enumerable.Range(0, 7).Select(i => item.DeepClone()));
             new Print().ReprintOrder(1011, Main.Tab.Unproc);
 
             Assert.Equal("Printed", (string)desk.Site.Order(1011)["Status"]);
             Assert.Null((string)desk.Site.Order(1011)["LockedBy"]);
             Assert.True(File.Exists(Path.Combine(desk.Main.pdfPath, "1011-pickingsheet.pdf")));
+            Assert.Equal(2 + 8, File.ReadAllText(Path.Combine(desk.Main.pdfPath, "1011-labelsheet-2.pdf")).Split(new[] { ") Tj" }, 0).Length - 1);
             Assert.Equal(new[] { "Your order has been reprinted: " }, desk.Dialogs);
             Assert.True(desk.Main.dgvUnprocessed.Enabled);
         });

@@ -176,7 +176,7 @@ namespace EmbeddedDataAccess.Models
                 if (_labels.Count >= labelPerPage) { break; }
             }
             // if we haven't got enough to fill the page then fill it to ensure we get alignment of labels 
-            while (_labels.Count < labelPerPage * page)
+            while (_labels.Count < labelPerPage)
             {
                 _labels.Add(" ");
             }
