@@ -156,8 +156,8 @@ namespace FenbeTec
             // we will animate textboxes now
             Main.instance.tmrTextDisappearDelay.Enabled = true;
             Main.instance.tmrTextDisappearDelay.Start();
-            // Every call subscribes the tick handler again, so after three saves one tick runs the
-            // handler three times.
+            // The tick handler is taken off before it is added, so it stays subscribed once however often settings are saved.
+            Main.instance.tmrTextDisappearDelay.Tick -= new System.EventHandler(Main.instance.tmrTextDisappearDelay_Tick);
             Main.instance.tmrTextDisappearDelay.Tick += new System.EventHandler(Main.instance.tmrTextDisappearDelay_Tick);
         }
 
@@ -346,9 +346,15 @@ namespace FenbeTec
                 // deleted even if it was written recently.
                 if (fi.CreationTime <= DateTime.Now.AddDays(-10))
                 {
-                    // A locked file makes Delete throw, and nothing here catches it, so the
-                    // remaining files are left untouched.
-                    fi.Delete();
+                    // A locked file is logged and left for a later cleanup; the other files are still deleted.
+                    try
+                    {
+                        fi.Delete();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Exception(ex);
+                    }
                 }
             }
         }
