@@ -325,6 +325,8 @@ namespace Tests
             Assert.Equal(new byte[] { 251, 255 }, FormatHelper.Base64UrlDecode(FormatHelper.Base64UrlEncode(new byte[] { 251, 255 })));
             Assert.False(DateHelper.CheckDayAndMonthAreValid(2, 30));
             Assert.Equal(3, DataStudioOrderHelper.SplitByMonth(new DateTime(2024, 1, 15), new DateTime(2024, 3, 31)).Count);
+            Assert.Equal(new DateTime(2024, 2, 10), DataStudioOrderHelper.SplitByMonth(new DateTime(2024, 1, 15), new DateTime(2024, 2, 10)).Last().EndDate);
+            Assert.Equal(new DateTime(2024, 1, 20), DataStudioOrderHelper.SplitByMonth(new DateTime(2024, 1, 15), new DateTime(2024, 1, 20)).Single().EndDate);
             Assert.Throws<DataValidationException>(() => new ValidationRule("Postcode", ValidationOperator.NotMatching, "^BF", "No BFPO").Validate(new { Postcode = "bf1 4aa" }));
             Assert.Equal("boys", ((Gender?)Gender.Boy).ToSalesIdentifier());
             Assert.Equal(Gender.Neuter, "Neut".AsEnum());
@@ -341,6 +343,8 @@ namespace Tests
         {
             var weeks = DataStudioOrderHelper.SplitByWeek(new DateTime(2024, 1, 1), new DateTime(2024, 1, 14));
             Assert.Equal(new[] { (new DateTime(2024, 1, 1), new DateTime(2024, 1, 7)), (new DateTime(2024, 1, 8), new DateTime(2024, 1, 14)) }, weeks);
+            Assert.Equal(new[] { (new DateTime(2024, 1, 1), new DateTime(2024, 1, 3)) }, DataStudioOrderHelper.SplitByWeek(new DateTime(2024, 1, 1), new DateTime(2024, 1, 3)));
+            Assert.Equal(new[] { (new DateTime(2024, 1, 3), new DateTime(2024, 1, 5)) }, DataStudioOrderHelper.SplitByWeek(new DateTime(2024, 1, 3), new DateTime(2024, 1, 5)));
         }
     }
 }

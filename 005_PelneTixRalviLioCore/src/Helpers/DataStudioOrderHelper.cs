@@ -22,7 +22,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 			if (startDate.Day > 1)
 			{
 				var monthEnd = new DateTime(startDate.Year, startDate.Month, DateTime.DaysInMonth(startDate.Year, startDate.Month));
-				result.Add((startDate, monthEnd));
+				result.Add((startDate, monthEnd < endDate ? monthEnd : endDate));
 
 				// Shift out current date to the next months start date, i.e. 1 Sep
 				currentDate = new DateTime(startDate.Year, startDate.Month, 1).AddMonths(1);
@@ -32,7 +32,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 			while (currentDate <= endDate)
 			{
 				var monthEnd = new DateTime(currentDate.Year, currentDate.Month, DateTime.DaysInMonth(currentDate.Year, currentDate.Month));
-				result.Add((currentDate, monthEnd));
+				result.Add((currentDate, monthEnd < endDate ? monthEnd : endDate));
 
 				currentDate = currentDate.AddMonths(1);
 			}
@@ -60,7 +60,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 				// Work out how many days until end of current week
 				int daysUntilWeekEnd = ((int)DayOfWeek.Sunday - (int)startDate.DayOfWeek + 7) % 7;
 				var weekEnd = currentDate.AddDays(daysUntilWeekEnd);
-				result.Add((startDate, weekEnd));
+				result.Add((startDate, weekEnd < endDate ? weekEnd : endDate));
 
 				// Shift out current date to the end of the current week, so the next week starts on Mon
 				currentDate = weekEnd;
@@ -84,9 +84,9 @@ namespace PelneTix.RalviLio.Core.Helpers
 			}
 
 			// Check if the last item ended before the end date
-			if (result.Last().EndDate != endDate)
+			if (!result.Any() || result.Last().EndDate != endDate)
 			{
-				result.Add((result.Last().EndDate.AddDays(1), endDate));
+				result.Add((currentDate.AddDays(1), endDate));
 			}
 
 			return result;
