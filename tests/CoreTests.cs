@@ -290,6 +290,7 @@ namespace Tests
                 Assert.Equal(30, Session.Duration);
                 Assert.Equal("/my-account?x=1", Security.UrlDecrypt(Security.UrlEncrypt("/my-account?x=1")));
                 Assert.Equal("http://shop.test/checkout/3ds-response", Config.ThreeDSNotificationURL);
+                Assert.Equal("http://shop.test/search?q=gift+box", HttpHelper.Url("/search", new System.Collections.Specialized.NameValueCollection { { "q", "gift box" } }));
 
                 Assets.Initialise(manifest);
                 Assert.Equal("/css/site.1a2b.css", Assets.Get("/css/site.css"));

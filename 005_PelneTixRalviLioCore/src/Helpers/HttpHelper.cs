@@ -60,7 +60,10 @@ namespace PelneTix.RalviLio.Core.Helpers
 		public static string Url(string path, NameValueCollection qs)
 		{
 			string qsSection = Url(path);
-			var queryString = qs.ToString();
+			// The collection ParseQueryString gives URL-encodes the pairs in its ToString
+			var query = HttpUtility.ParseQueryString(string.Empty);
+			query.Add(qs);
+			var queryString = query.ToString();
 			return qsSection + (string.IsNullOrEmpty(queryString) ? "" : "?" + queryString);
 		}
 
@@ -134,7 +137,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 				bool isFirst = true;
 				foreach (var element in querystringElements) // Querystring elements
 				{
-					qs += (isFirst ? "?" : "&") + element.Key + "=" + element.Value;
+					qs += (isFirst ? "?" : "&") + HttpUtility.UrlEncode(element.Key) + "=" + HttpUtility.UrlEncode(element.Value);
 					isFirst = false;
 				}
 				using (TimeoutWebClient client = new TimeoutWebClient
@@ -176,7 +179,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 				using (client)
 				{
 					client.Encoding = UTF8Encoding.UTF8;
-					return Encoding.Default.GetString(client.UploadValues(url, nvc));
+					return Encoding.UTF8.GetString(client.UploadValues(url, nvc));
 				}
 			}
 			catch (Exception exc)
