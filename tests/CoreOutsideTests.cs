@@ -7,6 +7,7 @@ using Newtonsoft.Json.Linq;
 using PelneTix.RalviLio.Core.Auth;
 using PelneTix.RalviLio.Core.Courier;
 using PelneTix.RalviLio.Core.Courier.Exceptions;
+using PelneTix.RalviLio.Core.Courier.Interfaces;
 using PelneTix.RalviLio.Core.Enums;
 using PelneTix.RalviLio.Core.Facades;
 using PelneTix.RalviLio.Core.Feefo;
@@ -94,9 +95,24 @@ namespace Tests
             Assert.True(dpd.IsAvailable(new IsAvailableRequest { city = "Leeds", postcode = "LS6 2AA", weight = 1500 }));
             Assert.False(dpd.IsAvailable(new IsAvailableRequest { city = "Paisley", postcode = "PA1 1AA", weight = 1500 }));
             Assert.False(dpd.IsAvailable(new IsAvailableRequest { city = "Leeds", postcode = "LS6 2AA", weight = 40000 }));
+            Assert.True(dpd.IsAvailable(new IsAvailableRequest { city = "Leeds #2", postcode = "LS6 2AA", weight = 1500 }));
+            Assert.Contains("networkCode", HttpHelper.GetURLContent(Config.DPDApiUrl + "/shipping/network/", new Dictionary<string, string>(),
+                new Dictionary<string, string> { ["deliveryDetails.address.locality"] = "Leeds #2", ["deliveryDetails.address.postcode"] = "LS6 2AA", ["totalWeight"] = "1.5" }));
 
-            var data = dpd.GetData(Shipment("LS6 2AA"));
+            // In a culture that writes decimals with a comma.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            ICourierData data;
+            try
+            {
+                data = dpd.GetData(Shipment("LS6 2AA"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             var booked = server.Get<Dpd>().Shipments[int.Parse(data.ShipmentId)];
+            Assert.Equal("1.5", (string)booked["totalWeight"]);
             Assert.Equal((string)booked["parcelNumber"], data.TrackingCode);
             Assert.Equal("R1001", (string)booked["shippingRef1"]);
             Assert.Equal("+4407700900123", (string)booked["deliveryDetails"]["contactDetails"]["telephone"]);

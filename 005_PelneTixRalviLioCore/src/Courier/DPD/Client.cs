@@ -91,8 +91,6 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
             var response = "";
             try
             {
-                // The query values are appended without URL-encoding, so a space or '&' in the
-                // city or postcode goes into the URL as it is.
                 response = GetURLContent(BaseUrl + "/shipping/network/", new Dictionary<string, string>(), new Dictionary<string, string>{
                 { "deliveryDetails.address.locality", city },
                 { "deliveryDetails.address.county", "" },
@@ -112,9 +110,9 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
                 { "shipmentType", "0" }
                 });
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw new CourierException("Data Post Failed : " + response);
+                throw new CourierException("Data Post Failed : " + ex.Message, ex);
             }
 
             var jLoginResponse = Helper.GetJObjectButCheckErrors(response);
@@ -153,7 +151,7 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
             var isfirst = true;
             foreach (KeyValuePair<string, string> kvp in querystringElements)
             {
-                querystring += (isfirst ? "?" : "&") + kvp.Key + "=" + kvp.Value;
+                querystring += (isfirst ? "?" : "&") + System.Web.HttpUtility.UrlEncode(kvp.Key) + "=" + System.Web.HttpUtility.UrlEncode(kvp.Value);
                 isfirst = false;
             }
 

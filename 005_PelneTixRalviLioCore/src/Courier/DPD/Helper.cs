@@ -95,9 +95,8 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
             var errors = "";
             try
             {
-                // GetType() of a JToken is never string, so a string error goes to the final
-                // branch. A JArray uses only its first error.
-                if (errorsToken.GetType() == typeof(string))
+                // A JArray uses only its first error.
+                if (errorsToken.Type == JTokenType.String)
                 {
                     errors = (string)errorsToken;
                 }
@@ -128,12 +127,11 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
         }
 
         /// <summary>
-        /// Converts grams to kilograms, rounded to 5 places: 1500 gives "1.5". ToString follows the
-        /// current culture.
+        /// Converts grams to kilograms, rounded to 5 places: 1500 gives "1.5", in any culture.
         /// </summary>
         public static string GetStringForWeightInKG(decimal weight)
         {
-            return (Math.Round(System.Convert.ToDecimal(weight) / 1000, 5)).ToString();
+            return (Math.Round(System.Convert.ToDecimal(weight) / 1000, 5)).ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
