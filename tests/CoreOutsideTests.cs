@@ -99,7 +99,8 @@ namespace Tests
             Assert.Contains("networkCode", HttpHelper.GetURLContent(Config.DPDApiUrl + "/shipping/network/", new Dictionary<string, string>(),
                 new Dictionary<string, string> { ["deliveryDetails.address.locality"] = "Leeds #2", ["deliveryDetails.address.postcode"] = "LS6 2AA", ["totalWeight"] = "1.5" }));
 
-            // In a culture that writes decimals with a comma.
+            // An expired session, in a culture that writes decimals with a comma.
+            server.Get<Dpd>().Sessions.Clear();
             var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             ICourierData data;

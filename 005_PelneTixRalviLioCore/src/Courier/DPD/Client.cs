@@ -301,7 +301,8 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
             }
             else
             {
-                throw new Exception("Data Post Failed : " + returnJson);
+                // A 401 here is an expired session, which GetData logs in again for.
+                throw returnJson == Helper.NotAuthorisedResponse ? new NotAuthorisedException(returnJson) : new Exception("Data Post Failed : " + returnJson);
             }
         }
 

@@ -13,6 +13,11 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
     public class Helper
     {
         /// <summary>
+        /// The text SendPostData gives in response for a 401 reply.
+        /// </summary>
+        public const string NotAuthorisedResponse = "Username / Password not acceptable, please contact PelneTix";
+
+        /// <summary>
         /// Sends a POST. The overload below sends a PUT when isPost is false.
         /// </summary>
         public static bool SendPostData(string url, string jsonToPost, List<KeyValuePair<string, string>> headers, out string response)
@@ -43,7 +48,7 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
             catch (WebException exception)
             {
                 if ((exception.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized)
-                    response = "Username / Password not acceptable, please contact PelneTix";
+                    response = NotAuthorisedResponse;
                 else
                     response = exception.Message;
                 Log.Exception(exception, "Web exception when calling dpd");
