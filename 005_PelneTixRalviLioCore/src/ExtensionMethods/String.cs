@@ -52,7 +52,7 @@ namespace PelneTix.RalviLio.Core.ExtensionMethods
             if (string.IsNullOrEmpty(value))
                 return value;
 
-            return string.Join("", GetSentences(value).Skip(1));
+            return string.Join(" ", GetSentences(value).Skip(1));
         }
 
         private static string[] GetSentences(string value)
@@ -98,7 +98,7 @@ namespace PelneTix.RalviLio.Core.ExtensionMethods
 			if (string.IsNullOrEmpty(value))
 				return "";
 
-			return value.Replace("\n", "");
+			return value.Replace("\r", "").Replace("\n", "");
 		}
 
 		public static string NewLinesToBR(this string value)
