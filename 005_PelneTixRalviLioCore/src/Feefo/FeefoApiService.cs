@@ -22,8 +22,8 @@ namespace PelneTix.RalviLio.Core.Feefo
             // build the cache key
             string cacheKey = "FeefoReviews_" + (parameters.ToQueryString() ?? "default");
 
-            // default params
-            if (parameters == null) parameters = new Dictionary<string, object>();
+            // default params, on a copy so the caller's dictionary stays as it was
+            parameters = parameters == null ? new Dictionary<string, object>() : new Dictionary<string, object>(parameters);
             if (!parameters.ContainsKey("page")) { parameters["page"] = 1; }
             if (!parameters.ContainsKey("page_size")) { parameters["page_size"] = 30; }
 

@@ -8,7 +8,8 @@ namespace PelneTix.RalviLio.Core.Helpers
 		{
 			try
 			{
-				var check = new DateTime(DateTime.Now.Year, month, day);
+				// A leap year, so 29 February counts as valid whatever the current year
+				var check = new DateTime(2000, month, day);
 
 				return true;
 			}

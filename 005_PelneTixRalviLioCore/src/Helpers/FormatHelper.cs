@@ -78,7 +78,7 @@ namespace PelneTix.RalviLio.Core.Helpers
 		public static string SanitizeForAMPHTML(string html)
 		{
 			string result = Regex.Replace(html, "<img(.*?)\\/?>", "<amp-img layout=\"responsive\"$1></amp-img>");
-			return Regex.Replace(result, "\\s+?border=\"[0-9+]?\"\\s+?", " ");
+			return Regex.Replace(result, "\\s+?border=\"[0-9]*\"\\s+?", " ");
 		}
 
 		/// <summary>

@@ -4,7 +4,7 @@ using PelneTix.RalviLio.Core.Enums;
 namespace PelneTix.RalviLio.Core.Logging
 {
 	/// <summary>
-	/// Maps to Sentry levels; any level not listed, including Information, becomes Error.
+	/// Maps to Sentry levels; any level not listed becomes Error.
 	/// </summary>
 	public static class LogLevelExtension
 	{
@@ -15,6 +15,7 @@ namespace PelneTix.RalviLio.Core.Logging
 				LogLevel.Fatal => SentryLevel.Fatal,
 				LogLevel.Warning => SentryLevel.Warning,
 				LogLevel.Info => SentryLevel.Info,
+				LogLevel.Information => SentryLevel.Info,
 				LogLevel.Debug => SentryLevel.Debug,
 				_ => SentryLevel.Error,
 			};

@@ -106,8 +106,8 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
         }
 
         /// <summary>
-        /// Only these five status codes throw; any other status returns normally and the caller
-        /// uses response.Data.
+        /// These five status codes throw, as does any other reply with no data (a timeout among
+        /// them); otherwise the caller uses response.Data.
         /// </summary>
         void checkErrors<T>(IRestResponse<T> response)
         {
@@ -124,6 +124,10 @@ namespace PelneTix.RalviLio.Core.Courier.RoyalMail
                     throw new ServerErrorException("Internal Server Error");
                 case System.Net.HttpStatusCode.ServiceUnavailable:
                     throw new ServerErrorException("Service Unavailable");
+            }
+            if (response.Data == null)
+            {
+                throw new CourierException("No RoyalMail reply could be read: " + (response.ErrorMessage ?? response.StatusCode.ToString()), response.ErrorException);
             }
         }
 
