@@ -314,7 +314,7 @@ namespace PelneTix.RalviLio.Core.Courier.DPD
                 { "Accept", "text/html" }
             };
 
-            var alldata = GetURLContent(BaseUrl + "/shipping/shipment/" + shipmentId + "/label", postHeaders, new Dictionary<string, string> { });
+            var alldata = Helpers.HttpHelper.GetURLContent(BaseUrl + "/shipping/shipment/" + shipmentId + "/label", postHeaders, new Dictionary<string, string> { });
 
             // When this marker appears, a readable message is returned in place of label HTML
             // rather than throwing, because the shipment is already booked.
