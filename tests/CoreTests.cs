@@ -290,6 +290,7 @@ namespace Tests
                 Assert.Equal(30, Session.Duration);
                 Assert.Equal("/my-account?x=1", Security.UrlDecrypt(Security.UrlEncrypt("/my-account?x=1")));
                 Assert.Equal("http://shop.test/checkout/3ds-response", Config.ThreeDSNotificationURL);
+                Assert.Equal("Two. Three.", "One. Two. Three.".RemainingSentences());
                 Assert.Equal("http://shop.test/search?q=gift+box", HttpHelper.Url("/search", new System.Collections.Specialized.NameValueCollection { { "q", "gift box" } }));
 
                 Assets.Initialise(manifest);

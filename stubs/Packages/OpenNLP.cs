@@ -10,7 +10,7 @@ namespace OpenNLP.Tools.SentenceDetect
     /// </summary>
     public class EnglishMaximumEntropySentenceDetector
     {
-        private static readonly Regex SentenceEnd = new Regex(@"(?<=[\.!\?])(?=\s)");
+        private static readonly Regex SentenceEnd = new Regex(@"(?<=[\.!\?])\s+");
 
         /// <summary>
         /// The model path is kept only for the caller's sake.
@@ -20,8 +20,7 @@ namespace OpenNLP.Tools.SentenceDetect
         }
 
         /// <summary>
-        /// The sentences of the input; the whitespace between them starts the next sentence, so
-        /// joining them gives the input back.
+        /// The sentences of the input, without the whitespace between them.
         /// </summary>
         public string[] SentenceDetect(string input)
         {
