@@ -31,6 +31,26 @@ namespace Tests
             Assert.Equal(2 + 8, File.ReadAllText(Path.Combine(desk.Main.pdfPath, "1011-labelsheet-2.pdf")).Split(new[] { ") Tj" }, 0).Length - 1);
             Assert.Equal(new[] { "Your order has been reprinted: " }, desk.Dialogs);
             Assert.True(desk.Main.dgvUnprocessed.Enabled);
+
+            // Blank label: declining for an order that has its label frees the order.
+            desk.Dialogs.Clear();
+            desk.Main.blankLabel.Checked = true;
+            desk.Answer = dialog =>
+            {
+                var no = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "No");
+                if (no != null) no.PerformClick(); else dialog.Close();
+            };
+            try
+            {
+                new Print().ReprintOrder(1011, Main.Tab.Unproc);
+            }
+            finally
+            {
+                desk.Main.blankLabel.Checked = false;
+                desk.Answer = dialog => dialog.Close();
+            }
+            Assert.Equal(new[] { "Would you like to proceed with reprinting without a label?: Order 1011 has already been printed successfully with a label." }, desk.Dialogs);
+            Assert.Null((string)desk.Site.Order(1011)["LockedBy"]);
         });
 
         [Fact]

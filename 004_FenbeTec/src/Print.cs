@@ -401,7 +401,7 @@ namespace FenbeTec
             try
             {
                 // GetLocked locks the order; the lock is released further down once the order is
-                // non-null.
+                // non-null, or below when the user declines the blank-label reprint.
                 order = orderRepo.GetLocked(orderID);
                 if (Main.instance.blankLabel.Checked && !string.IsNullOrEmpty(order.Parcel.TrackingCode))
                 {
@@ -420,6 +420,7 @@ namespace FenbeTec
                         {
                             Main.instance.ShowAsNotPrintingSingle();
                         }
+                        orderRepo.Free(order.Id, false);
                         return false;
                     }
                 }
