@@ -31,6 +31,12 @@ namespace Tests
             Assert.Equal("Currently Selected : 11", desk.Control<Label>("lblCurrentSelectionCount").Text);
 
             desk.Main.numberToPrint.Text = "20";
+            // An aisle whose sectors are not set makes the sort fail: the run stops and frees the orders it locked.
+            desk.Site.Aisles["5"] = null;
+            Assert.False(new Print().processPrinting());
+            desk.Site.Aisles.Remove("5");
+            Assert.DoesNotContain(desk.Site.Orders, o => (string)o["LockedBy"] == "packer1");
+
             Assert.True(new Print().processPrinting());
 
             var printed = new[] { 1001, 1002, 1003, 1004, 1005, 1006, 1007, 1009, 1015, 1017 };

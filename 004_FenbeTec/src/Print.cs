@@ -193,6 +193,7 @@ namespace FenbeTec
             catch (Exception ex)
             {
                 Log.Error(ex);
+                orderRepo.Free();
                 return false;
             }
 
