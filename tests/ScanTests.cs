@@ -64,11 +64,18 @@ namespace Tests
             var stored = new BatchScanningRepository(desk.Main.dbPath, "desk-token-1").getAll().Single(b => b.BatchItems != null && b.BatchItems.Count == 3);
             desk.Answer = dialog =>
             {
+                if (!(dialog is BatchList)) { dialog.Close(); return; }
                 dialog.Controls.Find("batchesList", true).OfType<ListBox>().Single().SelectedValue = stored.Id;
                 dialog.Controls.Find("viewBatchBtn", true).OfType<Button>().Single().PerformClick();
             };
             try
             {
+                // Not while a scan of the new batch is processing: it would finish against the stored batch.
+                Scan("1016");
+                desk.Control<Button>("btnBatchList").PerformClick();
+                Assert.Contains(": Batch still processing please wait it fininishes", desk.Dialogs);
+                Desk.WaitFor(() => !desk.Main.scanHandler.isProcessing);
+                Assert.Equal(new[] { "1016 Order is Cancelled, if you want to proceed with that order please set it back to printed or pending" }, Items(desk.Main.errorScanList));
                 desk.Control<Button>("btnBatchList").PerformClick();
             }
             finally

@@ -190,11 +190,17 @@ namespace FenbeTec
         }
 
         /// <summary>
-        /// Only Complete and Error items are reloaded. The processing list and its binding are left
-        /// as they are.
+        /// Refuses while any item is still processing, as that item finishes against the current
+        /// batch. Only Complete and Error items are reloaded. The processing list and its binding
+        /// are left as they are.
         /// </summary>
         public void loadOlderBatch(int id)
         {
+            if (isProcessing)
+            {
+                System.Windows.Forms.MessageBox.Show("Batch still processing please wait it fininishes");
+                return;
+            }
             scanningMode = false;
             isOlderBatch = true;
             batch = batchRepo.getBatchById(id);
