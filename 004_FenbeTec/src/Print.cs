@@ -492,6 +492,7 @@ namespace FenbeTec
                         {
                             Log.Exception(ex.Level, ex, ex.ExtraData);
                             OrderHelper.setOrderStatusTo(OrderStatus.Error, orderID, true);
+                            Main.instance.ShowDialogSwitch("Your order Failed to print", MessageBoxStatus.Warning, ex.Message, tab);
                         }
                         catch (UserMessageException ex)
                         {
