@@ -342,11 +342,11 @@ namespace FenbeTec
                 {
                     dialogMessage += "Order(s) " + string.Join(",", noSheetsOrderIds.Select(n => n.ToString()).ToArray()) + " printed correctly but haven't been marked as printed. To mark as printed, please reprint the orders and discard the new order sheet, or contact PelneTix to manually mark as printed";
                 }
-                // The special-delivery list is added only to the warning text. The success dialog
-                // below uses Distinct because an id can be in the list twice, once from
-                // BatchRequest and once from an upgrade.
+                // The special-delivery list is added to the warning text. Both dialogs use Distinct
+                // because an id can be in the list twice, once from BatchRequest and once from an
+                // upgrade.
                 if(rmSpecial.Any()){
-                    dialogMessage += "\r\n\r\nThe following orders in this batch are RM Special Delivery ( " + String.Join(",", rmSpecial.ToArray()) + " )";
+                    dialogMessage += "\r\n\r\nThe following orders in this batch are RM Special Delivery ( " + String.Join(",", rmSpecial.Distinct()) + " )";
                 }
                 Main.instance.ShowDialog("Warning: Errors in this Batch", MessageBoxStatus.Warning, dialogMessage);
             }
