@@ -393,7 +393,7 @@ namespace FenbeTec
                 Main.instance.ShowAsPrintingSingle(orderID);
             }
             // bit of profiler
-            Profiler.StartTask("*** RePrinting order " + orderID, true);
+            Profiler.StartTask("*** Reprinting order " + orderID, true);
 
             //get the order and lock it
             Profiler.Mark("*** Retreiving and locking order");
@@ -422,6 +422,7 @@ namespace FenbeTec
                             Main.instance.ShowAsNotPrintingSingle();
                         }
                         orderRepo.Free(order.Id, false);
+                        Profiler.StopTask("*** Reprinting order " + orderID, true);
                         return false;
                     }
                 }
