@@ -61,8 +61,10 @@ namespace Tests
             desk.ShowTab("tabProcessing");
             desk.Control<Button>("btnReprintSingle").PerformClick();
             new Print().ReprintOrder(1014, Main.Tab.Warning);
+            new Print().ReprintOrder(1010, Main.Tab.Warning);
 
-            Assert.Equal(new[] { "Unrecognised OrderId: Please check you enter the correct number", "Order in use by another app: Please check you enter the correct number" }, desk.Dialogs);
+            Assert.Equal(new[] { "Unrecognised OrderId: Please check you enter the correct number", "Order in use by another app: Please check you enter the correct number", "Order not reprinted: This order is RequiresAttention" }, desk.Dialogs);
+            Assert.True(desk.Main.dgvWarnings.Enabled);
             Assert.Equal("packer2", (string)desk.Site.Order(1014)["LockedBy"]);
             Assert.True(desk.Control<Button>("btnReprintSingle").Enabled);
         });

@@ -367,7 +367,8 @@ namespace FenbeTec
         /// <summary>
         /// Prints a single order again, asking first whenever its status would change. The radio
         /// buttons decide which sheets are produced, and each branch restores the tab's UI when the
-        /// user declines. It returns false only when the order could not be retrieved or the
+        /// user declines; an order in any other status (Complete, RequiresAttention) is not printed
+        /// and a dialog says so. It returns false only when the order could not be retrieved or the
         /// reprint was declined at the blank-label question.
         /// </summary>
         public bool ReprintOrder(int orderID, Main.Tab tab)
@@ -620,6 +621,10 @@ namespace FenbeTec
                         }
                     }
 
+                }
+                else
+                {
+                    Main.instance.ShowDialogSwitch("Order not reprinted", MessageBoxStatus.Warning, "This order is " + order.Status.ToString(), tab);
                 }
 
                 orderRepo.Free(order.Id, false); //no need to manage error here.
