@@ -122,6 +122,7 @@ namespace FenbeTec.Classes
             headerValues.Add("numberOfParcels", "1");
             headerValues.Add("totalWeight", GetStringForTotalParcelWeightInKG(order.Weight));
             headerValues.Add("shipmentType", "0");
+            headerValues.Add("GEOSession", geoSessionCode);
             var returnJson = RemoteFunctions.GetURLContent(url, paramValues, headerValues);
 
             // A reply starting with "<ERROR>" means the fetch failed, and the raw text goes into
@@ -339,7 +340,7 @@ namespace FenbeTec.Classes
             {
                 // The error may be a plain string, an array (only the first entry is used) or a
                 // single object.
-                if (errorToken.GetType() == typeof(string))
+                if (errorToken.Type == JTokenType.String)
                 {
                     // little complained from webclient
                     errorMsg = (string)errorToken;
@@ -387,18 +388,20 @@ namespace FenbeTec.Classes
         {
             try
             {
-                var wc = new WebClient();
-                wc.Encoding = System.Text.Encoding.UTF8;
-
-                foreach (var keyValue in headers)
+                using (var wc = new WebClient())
                 {
-                    wc.Headers[keyValue.Key] = keyValue.Value;
-                }
+                    wc.Encoding = System.Text.Encoding.UTF8;
 
-                // The body is sent as UTF-8 bytes and the reply is decoded as UTF-8.
-                byte[] result = wc.UploadData(URLBase + url, isPost ? "POST" : "PUT", System.Text.Encoding.UTF8.GetBytes(jsonToPost));
-                response = Encoding.UTF8.GetString(result);
-                return true;
+                    foreach (var keyValue in headers)
+                    {
+                        wc.Headers[keyValue.Key] = keyValue.Value;
+                    }
+
+                    // The body is sent as UTF-8 bytes and the reply is decoded as UTF-8.
+                    byte[] result = wc.UploadData(URLBase + url, isPost ? "POST" : "PUT", System.Text.Encoding.UTF8.GetBytes(jsonToPost));
+                    response = Encoding.UTF8.GetString(result);
+                    return true;
+                }
             }
             catch (WebException ex)
             {
