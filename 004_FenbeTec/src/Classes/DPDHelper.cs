@@ -168,9 +168,9 @@ namespace FenbeTec.Classes
             // In courier test mode notifications go to a fixed address instead of the customer.
             var email = Main.instance.settingRepo.Get().CourierTestMode ? "courier-test@contoso.example" : order.BillingAddress.Email;
 
-            // Courier address fields take at most 35 characters. This reads AddressLines[1] and
-            // [2], so the list must have at least three entries.
-            var add2 = (order.ShippingAddress.AddressLines[1] == null) ? "" : order.ShippingAddress.AddressLines[1].Substring(0, Math.Min(order.ShippingAddress.AddressLines[1].Length, 35));
+            // Courier address fields take at most 35 characters. A missing second or third line
+            // reads as null.
+            var add2 = (order.ShippingAddress.AddressLines.ElementAtOrDefault(1) == null) ? "" : order.ShippingAddress.AddressLines.ElementAtOrDefault(1).Substring(0, Math.Min(order.ShippingAddress.AddressLines.ElementAtOrDefault(1).Length, 35));
 
             // Line 3 is appended only when line 2 is under 26 characters. It gets the room left
             // after line 2 and a two-character separator, so 20 characters in line 2 leave 13 for
@@ -178,7 +178,7 @@ namespace FenbeTec.Classes
             // are still reserved, leaving 33.
             if (add2.Length < 26)
             {
-                add2 += !string.IsNullOrEmpty(order.ShippingAddress.AddressLines[2]) ? (((order.ShippingAddress.AddressLines[1] != null) ? ", " : "") + order.ShippingAddress.AddressLines[2].Substring(0, Math.Min(order.ShippingAddress.AddressLines[2].Length, (35 - (Math.Min((order.ShippingAddress.AddressLines[1] != null) ? order.ShippingAddress.AddressLines[1].Length : 0, 35) + (2)))))) : "";
+                add2 += !string.IsNullOrEmpty(order.ShippingAddress.AddressLines.ElementAtOrDefault(2)) ? (((order.ShippingAddress.AddressLines.ElementAtOrDefault(1) != null) ? ", " : "") + order.ShippingAddress.AddressLines.ElementAtOrDefault(2).Substring(0, Math.Min(order.ShippingAddress.AddressLines.ElementAtOrDefault(2).Length, (35 - (Math.Min((order.ShippingAddress.AddressLines.ElementAtOrDefault(1) != null) ? order.ShippingAddress.AddressLines.ElementAtOrDefault(1).Length : 0, 35) + (2)))))) : "";
             }
 
             string mobile = "";
