@@ -30,6 +30,9 @@ namespace Tests
             Desk.WaitFor(() => desk.Main.CurrentlySelected == 11);
             Assert.Equal("Currently Selected : 11", desk.Control<Label>("lblCurrentSelectionCount").Text);
 
+            // A PayPal order paid partly with a gift card.
+            desk.Site.Order(1002)["GiftCardUsed"] = true;
+            desk.Site.Order(1002)["LastUpdated"] = System.DateTime.Now;
             desk.Main.numberToPrint.Text = "20";
             // An aisle whose sectors are not set makes the sort fail: the run stops and frees the orders it locked.
             desk.Site.Aisles["5"] = null;
@@ -38,6 +41,7 @@ namespace Tests
             Assert.DoesNotContain(desk.Site.Orders, o => (string)o["LockedBy"] == "packer1");
 
             Assert.True(new Print().processPrinting());
+            Assert.Contains("Payment PP-GC ", File.ReadAllText(Path.Combine(desk.Main.pdfPath, "1002-pickingsheet.pdf")));
 
             var printed = new[] { 1001, 1002, 1003, 1004, 1005, 1006, 1007, 1009, 1015, 1017 };
             Assert.All(printed, id => Assert.Equal("Printed", (string)desk.Site.Order(id)["Status"]));

@@ -169,8 +169,8 @@ namespace FenbeTec.Models
                 Id = localOrder.Id,
                 Created = localOrder.Created,
                 TotalPrice = (double)localOrder.TotalPrice,
-                PaymentType = localOrder.PaymentType == IDataAccess.Enums.PaymentType.Paypal ? "PP" : (
-                localOrder.PaymentType == IDataAccess.Enums.PaymentType.Affiliate ? "AP" : "") +
+                PaymentType = (localOrder.PaymentType == IDataAccess.Enums.PaymentType.Paypal ? "PP" : (
+                localOrder.PaymentType == IDataAccess.Enums.PaymentType.Affiliate ? "AP" : "")) +
                 (localOrder.GiftCardUsed ? "-GC" : ""),
                 Cards = processCards(localOrder.Cards),
                 GiftCards = processCards(localOrder.GiftCards),
