@@ -9,6 +9,9 @@ namespace FenbeTec.Services
     {
         private readonly OrderRepository orderRepo;
 
+        // Makes checking and setting the two sync flags one step, so two syncs never both run.
+        private static readonly object flagsLock = new object();
+
         public SyncingOrderService()
         {
             orderRepo = new OrderRepository(Main.instance.dbPath, Properties.Settings.Default.UserToken);
@@ -20,12 +23,15 @@ namespace FenbeTec.Services
         /// </summary>
         public void SyncOrders()
         {
-            if (Main.instance.SyncingOrders || Main.instance.orderSyncWaiting)
+            lock (flagsLock)
             {
-                return;
-            }
+                if (Main.instance.SyncingOrders || Main.instance.orderSyncWaiting)
+                {
+                    return;
+                }
 
-            Main.instance.SyncingOrders = true;
+                Main.instance.SyncingOrders = true;
+            }
 
             try
             {
@@ -46,7 +52,10 @@ namespace FenbeTec.Services
         {
             // Set before waiting so that new SyncOrders calls stand aside while this call waits
             // for the running sync to finish.
-            Main.instance.orderSyncWaiting = true;
+            lock (flagsLock)
+            {
+                Main.instance.orderSyncWaiting = true;
+            }
             try
             {
                 // Polls every 500 ms. SyncingOrders is never set here, so a SyncOrders started
