@@ -64,7 +64,8 @@ namespace FenbeTec
             string filePath = Main.instance.tmpPath + Order.Id.ToString() + ".png";
             if (System.IO.File.Exists(filePath))
                 System.IO.File.Delete(filePath);
-            b.Encode(BarcodeLib.TYPE.CODE128B, Order.Id.ToString(), 1430, 870).Save(filePath);
+            using (var barcode = b.Encode(BarcodeLib.TYPE.CODE128B, Order.Id.ToString(), 1430, 870))
+                barcode.Save(filePath);
             Classes.Profiler.Mark("Created barcode for order " + Order.Id.ToString());
 
             return filePath;
