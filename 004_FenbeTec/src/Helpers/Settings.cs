@@ -45,6 +45,8 @@ namespace FenbeTec.Helpers
             }
             catch(Exception)
             {
+                // The backup is kept for the next start to try again.
+                return;
             }
 
             try
