@@ -56,9 +56,9 @@ namespace FenbeTec.Services
             {
                 return RemoteFunctions.GetURLBytes(response.Files.FirstOrDefault().Src);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                Log.Error("Could not generate label sheet");
+                Log.Error("Could not generate label sheet", e, new {OrderId});
                 return Array.Empty<byte>();
             }
             finally
