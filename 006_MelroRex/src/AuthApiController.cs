@@ -24,7 +24,7 @@ namespace MelroRex
         }
 
         /// <summary>
-        /// Failures are swallowed, so callers cannot tell whether the reset reached the server.
+        /// Failures are logged and thrown, so callers know the reset did not reach the server.
         /// </summary>
         public void ResetUserOrders()
         {
@@ -34,8 +34,10 @@ namespace MelroRex
                 {
                     client.UploadString($"{ApiBaseUrl}user/reset-orders", "");
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Log.Error("Could not reset the user's orders", e);
+                    throw;
                 }
             }
         }

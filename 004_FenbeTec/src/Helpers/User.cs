@@ -1,7 +1,9 @@
 using EmbeddedDataAccess;
 using EmbeddedDataAccess.Repositories;
 using System;
+using System.Net;
 using FenbeTec.Properties;
+using PelneTix.RalviLio.Core.Facades;
 
 namespace FenbeTec.Helpers
 {
@@ -33,7 +35,7 @@ namespace FenbeTec.Helpers
         /// <summary>
         /// Login to server API using assigned bearer and cache sender details
         /// </summary>
-        /// <returns>True if API call for new user fetch successfull</returns>
+        /// <returns>False only if the website refused the token</returns>
         private static bool Login()
         {
             var settings = new UserSettings();
@@ -46,7 +48,14 @@ namespace FenbeTec.Helpers
 
                 Courier.SetCacheCourierSettings(settings);
             }
-            catch (Exception) { return false; }
+            catch (WebException e) when ((e.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized) { return false; }
+            catch (Exception e)
+            {
+                // Only the website refusing the token means bad credentials: a network or server
+                // error, or an order reset that failed, is logged and the token kept.
+                Log.Error("Error while signing in", e);
+                Courier.SetCacheCourierSettings(settings);
+            }
 
             return true;
         }
