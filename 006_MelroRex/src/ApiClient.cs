@@ -57,6 +57,13 @@ namespace MelroRex
             {
                 attempts++;
 
+                // A sent request cannot be sent again, so a retried download gets a new one; an
+                // upload's body went into the first request and is not resent.
+                if (i > 0 && request.Method == "GET")
+                {
+                    request = GetWebRequest(request.RequestUri);
+                }
+
                 try
                 {
                     webResponse = base.GetWebResponse(request);
