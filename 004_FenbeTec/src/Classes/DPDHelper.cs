@@ -108,8 +108,9 @@ namespace FenbeTec.Classes
 
             Dictionary<string, string> paramValues = new Dictionary<string, string>();
             Dictionary<string, string> headerValues = new Dictionary<string, string>();
-            // The lookup fields are sent as request headers, not query parameters; paramValues
-            // stays empty.
+            // GetURLContent takes the headers before the query string, so paramValues carries the
+            // session code as a header and headerValues the lookup fields as the query.
+            paramValues.Add("GEOSession", geoSessionCode);
             headerValues.Add("deliveryDetails.address.locality", order.ShippingAddress.City);
             headerValues.Add("deliveryDetails.address.county", "");
             headerValues.Add("deliveryDetails.address.postcode", order.ShippingAddress.Postcode);
@@ -122,7 +123,6 @@ namespace FenbeTec.Classes
             headerValues.Add("numberOfParcels", "1");
             headerValues.Add("totalWeight", GetStringForTotalParcelWeightInKG(order.Weight));
             headerValues.Add("shipmentType", "0");
-            headerValues.Add("GEOSession", geoSessionCode);
             var returnJson = RemoteFunctions.GetURLContent(url, paramValues, headerValues);
 
             // A reply starting with "<ERROR>" means the fetch failed, and the raw text goes into
