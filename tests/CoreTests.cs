@@ -200,6 +200,24 @@ namespace Tests
             Lock.ByKey("core.lock", () => order.Add("second"));
             first.Wait();
             Assert.Equal(new[] { "first", "second" }, order);
+
+            // One waits on the holder's lock, one comes after the holder: they never run at once, by any of the three ways.
+            foreach (var byKey in new Action<Action>[] { a => Lock.ByKey("core.queue", a), a => Lock.ByKey("core.queue", () => { a(); return 0; }),
+                a => { Lock.AcquireForKey("core.queue"); a(); Lock.ReleaseForKey("core.queue"); } })
+            {
+                int running = 0;
+                var overlap = false;
+                Action work = () => { overlap |= Interlocked.Increment(ref running) > 1; Thread.Sleep(150); Interlocked.Decrement(ref running); };
+                var holder = new Thread(() => byKey(work));
+                var waiter = new Thread(() => byKey(work));
+                holder.Start();
+                Thread.Sleep(50);
+                waiter.Start();
+                holder.Join();
+                byKey(work);
+                waiter.Join();
+                Assert.False(overlap);
+            }
         }
 
         [Fact]

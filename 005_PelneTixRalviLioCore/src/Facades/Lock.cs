@@ -14,6 +14,13 @@ namespace PelneTix.RalviLio.Core.Facades
 
             System.Threading.Monitor.Enter(lockObject, ref lockTaken);
 
+            // A holder before us may have removed this object while we waited and a new one may stand for the key: then take that one.
+            if (lockObjects.GetOrAdd(key, lockObject) != lockObject)
+            {
+                System.Threading.Monitor.Exit(lockObject);
+                return AcquireForKey(key);
+            }
+
             return lockTaken;
         }
 
@@ -21,8 +28,9 @@ namespace PelneTix.RalviLio.Core.Facades
         {
             if (lockObjects.TryGetValue(key, out var lockObject))
             {
-                System.Threading.Monitor.Exit(lockObject);
+                // Removed before the exit, so it cannot take away the entry of the next holder.
                 lockObjects.TryRemove(key, out _);
+                System.Threading.Monitor.Exit(lockObject);
             }
         }
 
@@ -32,6 +40,13 @@ namespace PelneTix.RalviLio.Core.Facades
 
             lock (lockObject)
             {
+                // A holder before us may have removed this object while we waited and a new one may stand for the key: then queue on that one.
+                if (lockObjects.GetOrAdd(key, lockObject) != lockObject)
+                {
+                    ByKey(key, lockedAction);
+                    return;
+                }
+
                 try
                 {
                     lockedAction();
@@ -50,6 +65,12 @@ namespace PelneTix.RalviLio.Core.Facades
 
             lock (lockObject)
             {
+                // A holder before us may have removed this object while we waited and a new one may stand for the key: then queue on that one.
+                if (lockObjects.GetOrAdd(key, lockObject) != lockObject)
+                {
+                    return ByKey(key, lockedAction);
+                }
+
                 try
                 {
                     return lockedAction();
