@@ -218,6 +218,10 @@ namespace Tests
                 waiter.Join();
                 Assert.False(overlap);
             }
+
+            // Outside a request many threads share one table and lose no entry.
+            Parallel.For(0, 200000, i => ScopedCache.Set("core.thread." + i, i));
+            Assert.Equal(200000, Enumerable.Range(0, 200000).Count(i => ScopedCache.Get<int>("core.thread." + i) == i));
         }
 
         [Fact]

@@ -6,7 +6,7 @@ namespace PelneTix.RalviLio.Core.Facades
 {
     public static class ScopedCache
     {
-        private static Lazy<Hashtable> FallbackItems = new Lazy<Hashtable>(() => new Hashtable());
+        private static Lazy<Hashtable> FallbackItems = new Lazy<Hashtable>(() => Hashtable.Synchronized(new Hashtable()));
 
         /// <summary>
         /// Outside a request a process-wide table is used, so values then live for the whole
