@@ -252,6 +252,7 @@ namespace Tests
             {
                 var recorder = new RecordingLogger();
                 CoreSetup.UseServices(new ServiceCollection().AddSingleton<ILogger>(recorder));
+                Parallel.For(0, 2000, i => { Profiler.StartTask("task" + i); Profiler.StopTask("task" + i, false); });
                 Profiler.StartTask("sync");
                 Profiler.StopTask("sync");
                 Profiler.StopTask("sync");

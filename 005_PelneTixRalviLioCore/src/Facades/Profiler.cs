@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace PelneTix.RalviLio.Core.Facades
 {
@@ -9,7 +9,7 @@ namespace PelneTix.RalviLio.Core.Facades
         /// Shared by all requests and threads; a task name used by two requests at once overwrites
         /// the other's start time.
         /// </summary>
-        private static Dictionary<string, DateTime> Tasks = new Dictionary<string, DateTime>();
+        private static ConcurrentDictionary<string, DateTime> Tasks = new ConcurrentDictionary<string, DateTime>();
 
         private static DateTime? CurrentMark;
 
@@ -33,14 +33,12 @@ namespace PelneTix.RalviLio.Core.Facades
         {
             if (Config.UseProfiler)
             {
-                if (Tasks.ContainsKey(name))
+                if (Tasks.TryRemove(name, out var started))
                 {
                     if (logTimeTaken)
                     {
-                        Log.Info("profiler", name + " : " + (DateTime.UtcNow - Tasks[name]).TotalMilliseconds + "ms");
+                        Log.Info("profiler", name + " : " + (DateTime.UtcNow - started).TotalMilliseconds + "ms");
                     }
-
-                    Tasks.Remove(name);
                 }
             }
         }
