@@ -315,6 +315,19 @@ namespace Tests
                 Assert.Equal("http://shop.test/checkout/3ds-response", Config.ThreeDSNotificationURL);
                 Assert.Equal("Two. Three.", "One. Two. Three.".RemainingSentences());
                 Assert.Equal("http://shop.test/search?q=gift+box", HttpHelper.Url("/search", new System.Collections.Specialized.NameValueCollection { { "q", "gift box" } }));
+                var zone = Environment.GetEnvironmentVariable("TZ");
+                try
+                {
+                    Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+                    TimeZoneInfo.ClearCachedData();
+                    Cookies.Remove("LoggedOut");
+                    Assert.InRange(HttpContext.Current.Response.Cookies["LoggedOut"].Expires, DateTime.UtcNow.AddHours(-24.1), DateTime.UtcNow.AddDays(-1));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TZ", zone);
+                    TimeZoneInfo.ClearCachedData();
+                }
 
                 Assets.Initialise(manifest);
                 Assert.Equal("/css/site.1a2b.css", Assets.Get("/css/site.css"));

@@ -146,8 +146,7 @@ namespace PelneTix.RalviLio.Core.Facades
                     // line edits that same entry.
                     HttpContext.Current.Response.Cookies[key].Value = Convert.ToString(value);
                     HttpContext.Current.Response.Cookies[key].HttpOnly = httpOnly;
-                    // The local time is relabelled as UTC without conversion, so the clock value
-                    // is kept as given rather than shifted by the offset.
+                    // The local time is converted to UTC, which the browser and IsExpired expect.
                     HttpContext.Current.Response.Cookies[key].Expires = ToUTC(expires.GetValueOrDefault());
                     HttpContext.Current.Response.Cookies[key].SameSite = SameSiteMode.Lax;
                     // Secure is set only when this request came over HTTPS, so cookies still work
@@ -286,6 +285,9 @@ namespace PelneTix.RalviLio.Core.Facades
                 if (hasReqCookie && !hasResCookie)
                 {
                     response.Cookies.Set(request.Cookies[expiry.Key]);
+                    // A request cookie carries no HttpOnly or Secure flag: both are set again as the setters above set them.
+                    response.Cookies[expiry.Key].HttpOnly = new[] { "BasketID", "CustomerID", "LoginMethod" }.Contains(expiry.Key);
+                    response.Cookies[expiry.Key].Secure = request.IsSecureConnection;
                     hasResCookie = true;
                 }
 
@@ -357,7 +359,8 @@ namespace PelneTix.RalviLio.Core.Facades
 
         private static DateTime ToUTC(DateTime value)
         {
-            return DateTime.SpecifyKind(value, DateTimeKind.Utc);
+            // MinValue stays as it is: it marks a session cookie.
+            return value == DateTime.MinValue ? value : value.ToUniversalTime();
         }
 
         /// <summary>
