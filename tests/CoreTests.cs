@@ -344,6 +344,8 @@ namespace Tests
         public void PasswordHash_ValidatesOnlyTheRightPassword()
         {
             var hash = PasswordHash.CreateHash("s3cret!");
+            Assert.StartsWith("100000:", hash);
+            Assert.True(PasswordHash.ValidatePassword("s3cret!", "1000:AwoRGB8mLTQ7QklQV15lbHN6gYiPlp2k:7zUNHi9jTPE33ogm16LcvYH5sS39/qBX"));
             Assert.True(PasswordHash.ValidatePassword("s3cret!", hash));
             Assert.False(PasswordHash.ValidatePassword("s3cret?", hash));
         }

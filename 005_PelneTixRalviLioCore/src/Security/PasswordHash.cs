@@ -11,7 +11,7 @@ namespace PelneTix.RalviLio.Core.Security
 	{
         public const int SALT_BYTE_SIZE = 24;
         public const int HASH_BYTE_SIZE = 24;
-        public const int PBKDF2_ITERATIONS = 1000;
+        public const int PBKDF2_ITERATIONS = 100000;
 
         public const int ITERATION_INDEX = 0;
         public const int SALT_INDEX = 1;
