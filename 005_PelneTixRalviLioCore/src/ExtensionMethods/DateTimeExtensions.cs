@@ -74,13 +74,13 @@ namespace PelneTix.RalviLio.Core.ExtensionMethods
         }
 
         /// <summary>
-        /// A "now" value in the query string or form overrides the clock; the request must not be
-        /// null.
+        /// A "now" value in the query string or form overrides the clock; with no request it is the
+        /// clock.
         /// </summary>
         public static DateTime CustomisableNow(HttpRequest request, string key = "now")
         {
             // Query string is checked before the form.
-            var value = request.QueryString[key] ?? request.Form[key];
+            var value = request?.QueryString[key] ?? request?.Form[key];
 
             if (!string.IsNullOrEmpty(value) && DateTime.TryParse(value, out var now))
             {
