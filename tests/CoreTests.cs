@@ -108,6 +108,13 @@ namespace Tests
         }
     }
 
+    public class Shelf
+    {
+        public readonly Microsoft.Extensions.Caching.Memory.IMemoryCache Memory;
+
+        public Shelf(Microsoft.Extensions.Caching.Memory.IMemoryCache memory) => Memory = memory;
+    }
+
     [Collection("Core")]
     public class CoreTests
     {
@@ -122,6 +129,7 @@ namespace Tests
                 var checkout = App.Resolve<Checkout>();
                 Assert.Same(App.Resolve<CacheClient>(), checkout.Cache);
                 Assert.NotNull(checkout.Basket);
+                Assert.Same(App.Resolve<Microsoft.Extensions.Caching.Memory.IMemoryCache>(), App.Resolve<Shelf>().Memory);
 
                 App.CreateScope();
                 var basket = App.Resolve<Basket>();

@@ -63,8 +63,8 @@ namespace PelneTix.RalviLio.Core.Facades
 							break;
 						}
 
-						// if it's not a class then get the default value
-						if (!paramType.IsClass)
+						// if it's not a class or an interface then get the default value
+						if (!paramType.IsClass && !paramType.IsInterface)
 						{
 							if (param.HasDefaultValue)
 							{
