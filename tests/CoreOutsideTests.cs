@@ -208,6 +208,11 @@ namespace Tests
             Assert.Equal(("001234.apple", "ann@privaterelay.example", "/my-account/orders"), (result.User.ID, result.User.Email, result.State.NextUrl));
 
             Assert.False(AppleAuthHelper.ProcessSignInResponse(new AppleSignInResponse { id_token = token, state = "tampered" }).IsSuccess);
+            var otherApp = new JsonWebTokenHandler().CreateToken(new SecurityTokenDescriptor
+            {
+                Issuer = "https://appleid.apple.com", Audience = "com.example.other", Expires = DateTime.UtcNow.AddMinutes(5), SigningCredentials = new SigningCredentials(signingKey, SecurityAlgorithms.RsaSha256)
+            });
+            Assert.False(AppleAuthHelper.ProcessSignInResponse(new AppleSignInResponse { id_token = otherApp, state = AppleAuthHelper.GetEncryptedSignInState("/") }).IsSuccess);
         }
     }
 }

@@ -104,8 +104,9 @@ namespace PelneTix.RalviLio.Core.Helpers
 			if (state == null) tokenValidation.IsValid = false;
 
 			var user = response.GetUser();
-			// The cast assumes ValidateToken still set SecurityToken even when validation failed.
+			// A failed validation may leave no token, and then the sign in fails.
 			var id_token = (JsonWebToken)tokenValidation.SecurityToken;
+			if (id_token == null) return new AppleSignInResult { State = state, User = user, IsSuccess = false };
 
 			// if nonce are supported by Apple
 			if (id_token.TryGetClaim("nonce_supported", out var supportedClaim) && supportedClaim.Value == "true")
