@@ -376,6 +376,7 @@ namespace Tests
             Assert.Equal(new DateTime(2024, 2, 10), DataStudioOrderHelper.SplitByMonth(new DateTime(2024, 1, 15), new DateTime(2024, 2, 10)).Last().EndDate);
             Assert.Equal(new DateTime(2024, 1, 20), DataStudioOrderHelper.SplitByMonth(new DateTime(2024, 1, 15), new DateTime(2024, 1, 20)).Single().EndDate);
             Assert.Throws<DataValidationException>(() => new ValidationRule("Postcode", ValidationOperator.NotMatching, "^BF", "No BFPO").Validate(new { Postcode = "bf1 4aa" }));
+            Assert.Throws<DataValidationException>(() => new ValidationRule("Postcode", ValidationOperator.Matching, "^[A-Z]", "Postcode needed").Validate(new { Postcode = (string)null }));
             Assert.InRange(DateTimeExtensions.CustomisableNow(), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
             Assert.Equal("boys", ((Gender?)Gender.Boy).ToSalesIdentifier());
             Assert.Equal(Gender.Neuter, "Neut".AsEnum());

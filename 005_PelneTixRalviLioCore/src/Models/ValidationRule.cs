@@ -76,9 +76,9 @@ namespace PelneTix.RalviLio.Core.Models
 					return fieldValue == null || string.IsNullOrWhiteSpace(fieldValue.ToString());
 				case ValidationOperator.Matching:
 				case ValidationOperator.NotMatching:
-					// Matching ignores case and trims the pattern; a null field value or
-					// CheckValue throws here.
-					var isMatching = Regex.IsMatch(fieldValue.ToString(), checkValue.ToString().Trim(), RegexOptions.IgnoreCase);
+					// Matching ignores case and trims the pattern; a null field value is matched as
+					// empty text, a null CheckValue throws here.
+					var isMatching = Regex.IsMatch(fieldValue?.ToString() ?? "", checkValue.ToString().Trim(), RegexOptions.IgnoreCase);
 
 					return op == ValidationOperator.Matching ? isMatching : !isMatching;
 				default:
