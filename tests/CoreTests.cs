@@ -285,6 +285,9 @@ namespace Tests
             Assert.Equal("true", Settings.Get("Header.GenericBanner.Enabled"));
             Assert.Same(live, Settings.Shipping.Couriers_Live);
             Assert.Equal("", Settings.Shipping.Couriers_Live.ProShippingUsername);
+
+            Settings.Global.IContactLastContactSync = new DateTime(2024, 3, 1, 9, 30, 0, DateTimeKind.Utc);
+            Assert.Equal((new DateTime(2024, 3, 1, 9, 30, 0), DateTimeKind.Utc), (Settings.Global.IContactLastContactSync.Value, Settings.Global.IContactLastContactSync.Value.Kind));
         }
 
         [Fact]

@@ -151,8 +151,9 @@ namespace PelneTix.RalviLio.Core.Settings
         protected DateTime? Date(string key, bool cache = true)
         {
             var value = Get(key, cache: cache);
-            // An empty or unparseable value gives null rather than DateTime.MinValue.
-            return string.IsNullOrEmpty(value) || !DateTime.TryParse(value, out var val) ? null : (DateTime?) val;
+            // An empty or unparseable value gives null rather than DateTime.MinValue; RoundtripKind
+            // keeps the Kind the "o" format wrote.
+            return string.IsNullOrEmpty(value) || !DateTime.TryParse(value, null, System.Globalization.DateTimeStyles.RoundtripKind, out var val) ? null : (DateTime?) val;
         }
 
         /// <summary>
