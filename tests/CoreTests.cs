@@ -288,6 +288,7 @@ namespace Tests
 
             Settings.Global.IContactLastContactSync = new DateTime(2024, 3, 1, 9, 30, 0, DateTimeKind.Utc);
             Assert.Equal((new DateTime(2024, 3, 1, 9, 30, 0), DateTimeKind.Utc), (Settings.Global.IContactLastContactSync.Value, Settings.Global.IContactLastContactSync.Value.Kind));
+            Assert.Equal("", Settings.Themes.Get("Christmas").RenderFooterHtml());
         }
 
         [Fact]

@@ -59,9 +59,8 @@ namespace PelneTix.RalviLio.Core.Settings
                 return html;
             }
 
-            // If the Default theme's own template is also empty, this calls itself again without
-            // end.
-            return Core.Facades.Settings.Themes.Default.RenderHeader(replacements);
+            // The Default theme's own empty template is returned as it is.
+            return Name == Core.Facades.Settings.Themes.Default.Name ? html : Core.Facades.Settings.Themes.Default.RenderHeader(replacements);
         }
 
         public string RenderFeefoCTA_Html()
@@ -69,14 +68,14 @@ namespace PelneTix.RalviLio.Core.Settings
             // Each theme can override this, and falls back to the Default theme when empty.
             if (!string.IsNullOrEmpty(HomePageFeefoCTAHTML)) return HomePageFeefoCTAHTML;
 
-            return Core.Facades.Settings.Themes.Default.RenderFeefoCTA_Html();
+            return Name == Core.Facades.Settings.Themes.Default.Name ? HomePageFeefoCTAHTML : Core.Facades.Settings.Themes.Default.RenderFeefoCTA_Html();
         }
 
         public string RenderFooterHtml()
         {
             if (!string.IsNullOrEmpty(FooterHTML)) return FooterHTML;
 
-            return Core.Facades.Settings.Themes.Default.RenderFooterHtml();
+            return Name == Core.Facades.Settings.Themes.Default.Name ? FooterHTML : Core.Facades.Settings.Themes.Default.RenderFooterHtml();
         }
     }
 }
