@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,6 +62,11 @@ namespace Tests
             // A new batch, then the stored one is chosen in the batch list and loaded for review.
             desk.Control<Button>("btnResetBatch").PerformClick();
             Assert.Empty(desk.Main.completedScanList.Items);
+            using (var list = new BatchList())
+            {
+                // The new batch holds nothing yet, so the batch list leaves it out: an empty batch has nothing to review.
+                Assert.DoesNotContain((List<IBatch>)list.Controls.Find("batchesList", true).OfType<ListBox>().Single().DataSource, b => b.BatchItems == null || b.BatchItems.Count == 0);
+            }
             var stored = new BatchScanningRepository(desk.Main.dbPath, "desk-token-1").getAll().Single(b => b.BatchItems != null && b.BatchItems.Count == 3);
             desk.Answer = dialog =>
             {

@@ -15,7 +15,7 @@ namespace FenbeTec
             // The list is loaded once at construction, so batches stored after the window opens
             // are not shown.
             BatchScanningRepository batchScanningRepository = new BatchScanningRepository(Main.instance.dbPath, Settings.Default.UserToken);
-            List<IBatch> allBatches = batchScanningRepository.getAll();
+            List<IBatch> allBatches = batchScanningRepository.getAllBatches();
             batchesList.DataSource = allBatches;
             batchesList.DisplayMember = "Display";
             batchesList.ValueMember = "Id";
