@@ -99,7 +99,7 @@ namespace FenbeTec.Classes
             var postageSettings = settings.Get();
             var PackageWeightToAdd = postageSettings.BoxAndPackagingWeight;
 
-            return Math.Round(Convert.ToDecimal(weight + PackageWeightToAdd) / 1000m, 5).ToString();
+            return Math.Round(Convert.ToDecimal(weight + PackageWeightToAdd) / 1000m, 5).ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static List<DeliveryMethod> GetPossibleDeliveryMethods(string geoSessionCode, IOrder order)
